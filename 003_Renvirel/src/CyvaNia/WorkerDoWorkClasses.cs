@@ -1,0 +1,19 @@
+using System.Collections.Generic;
+using Renvirel.Utils;
+using Renvirel.Document;
+using Renvirel.DirectoryStructure;
+using CyvaNia;
+using CyvaNia.Document.Address;
+using iTextSharp.text.pdf;
+using Renvirel.Processing;
+using Renvirel.Document.AddressRecognition;
+using Renvirel.DirectoryStructure.Structure;
+using Renvirel.Printing;
+
+namespace CyvaNia
+{
+    //A meghívandó metódusok listája.
+    internal delegate void DoWorkDelegate();
+    //Listát paraméterben váró metodus.
+    internal delegate void DoWorkWithListDelegate(List<string> list);
+}

@@ -1,0 +1,11 @@
+namespace Renvirel.Document
+{
+    enum DirectedZone
+    {
+        /// <summary>
+        /// Selects the native or the European destination zone.
+        /// </summary>
+        Native,
+        Europe
+    }
+}
