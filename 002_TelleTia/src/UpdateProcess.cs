@@ -87,6 +87,8 @@ namespace TelleTia
         }
         updateList.Add(new Version(lineTextArray[0]), (VersionType)Enum.Parse(typeof(VersionType), ToFirstUpper(lineTextArray[1])));
       }
+      // An open response keeps its connection, and the third check would wait for a free one.
+      result.Close();
       return updateList;
     }
 

@@ -9,7 +9,7 @@ namespace Renvirel.Controls
     /// </summary>
     public static class ThreadSafeOperation
     {
-        public static void InvokeControlAsync<T>(T control, Action<T> action) where T : Control
+        public static void InvokeControlAsync<T>(this T control, Action<T> action) where T : Control
         {
             if (control == null)
                 throw new ArgumentNullException("control");

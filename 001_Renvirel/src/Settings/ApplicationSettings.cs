@@ -185,6 +185,16 @@ namespace Renvirel.Settings
                             LineHeight_Return = (float)Convert.ToDouble(nnd.InnerText.Trim());
                         }
 
+                        else if (nnd.Attributes["name"].Value == "production_server_url")
+                        {
+                            // The server base URLs that RemoteStructure lets be replaced at run time.
+                            RemoteStructure.ProductionServerUrl = nnd.InnerText.Trim();
+                        }
+                        else if (nnd.Attributes["name"].Value == "testing_server_url")
+                        {
+                            RemoteStructure.TestingServerUrl = nnd.InnerText.Trim();
+                        }
+
                         else if (nnd.Attributes["name"].Value == "min_valid_address_percentage_for_soft_address_validation")
                         {
                             // This value is not checked after loading; if absent it stays 0.

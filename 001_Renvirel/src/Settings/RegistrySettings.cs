@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 
 using Microsoft.Win32;
-using Renvirel.FileStructure;
 using Renvirel.Utils;
 
 namespace Renvirel.Settings
@@ -44,8 +43,8 @@ namespace Renvirel.Settings
 
 		public static string GetRegistryKey(RegistryHive hive, string subKey, string value)
 		{
-			// An empty machine name opens the local machine's hive.
-			RegistryKey key = RegistryKey.OpenRemoteBaseKey(hive, "").OpenSubKey(subKey);
+			// The default view opens the local machine's hive as it is (the key path picks Wow6432Node itself).
+			RegistryKey key = RegistryKey.OpenBaseKey(hive, RegistryView.Default).OpenSubKey(subKey);
 			if (key == null)
 			{
 				return null;
@@ -73,7 +72,7 @@ namespace Renvirel.Settings
 		//Creates a registry key in HKLM
 		private static void CreateRenvirelKey(string keyName)
 		{
-			RegistryKey key = RegistryKey.OpenRemoteBaseKey(RegistryHive.LocalMachine, "").OpenSubKey(RegistrySettings.PathToRenvirelSubKey, true);
+			RegistryKey key = RegistryKey.OpenBaseKey(RegistryHive.LocalMachine, RegistryView.Default).OpenSubKey(RegistrySettings.PathToRenvirelSubKey, true);
 			if (key == null)
 			{
 				throw new RenvirelException("Cannot find registry root.");
@@ -83,7 +82,7 @@ namespace Renvirel.Settings
 
 		public static void SetLanguageRegistryValue(string languageID)
 		{
-			RegistryKey key = RegistryKey.OpenRemoteBaseKey(RegistryHive.LocalMachine, "").OpenSubKey(RegistrySettings.PathToRenvirelSubKey, true);
+			RegistryKey key = RegistryKey.OpenBaseKey(RegistryHive.LocalMachine, RegistryView.Default).OpenSubKey(RegistrySettings.PathToRenvirelSubKey, true);
 			if (key == null)
 			{
 				throw new RenvirelException("Cannot find registry root.");

@@ -1,0 +1,94 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Net.Sockets;
+using System.Threading;
+using Renvirel.Settings;
+using Xunit;
+
+// The programs keep their settings in static state, so the tests run one after the other.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Renvirel.Tests
+{
+    /// <summary>
+    /// The tests run against the install folder that install.sh lays out (registry values, config,
+    /// and TEMP/APPDATA from install/run), with the stand-in server on the address of the shipped
+    /// settings, started here from a copy of its data folder.
+    /// </summary>
+    internal static class Installed
+    {
+        public static readonly string RepositoryRoot = FindRepositoryRoot();
+        private static Process server;
+
+        static Installed()
+        {
+            RegistrySettings.LoadRegistrySettings();
+            ApplicationSettings.LoadSettings();
+            AppDomain.CurrentDomain.ProcessExit += (sender, e) => StopServer();
+        }
+
+        public static void Load() { }
+
+        public static string NewFolder()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "renvirel-tests", Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            return folder;
+        }
+
+        public static void StartServer()
+        {
+            if (server != null && !server.HasExited)
+                return;
+            string data = NewFolder();
+            CopyFolder(Path.Combine(RepositoryRoot, "stubs", "StandInServer", "data"), data);
+            server = Process.Start(new ProcessStartInfo("mono", "\"" + Path.Combine(RepositoryRoot, "stubs", "StandInServer", "bin", "Release", "net48", "StandInServer.exe") + "\" \"" + data + "\"")
+            {
+                UseShellExecute = false,
+                RedirectStandardOutput = true
+            });
+            server.BeginOutputReadLine();
+            Uri url = new Uri(Renvirel.DirectoryStructure.RemoteStructure.ProductionServerUrl);
+            for (int i = 0; i < 100; i++)
+            {
+                try
+                {
+                    using (new TcpClient(url.Host, url.Port)) return;
+                }
+                catch (SocketException)
+                {
+                    Thread.Sleep(100);
+                }
+            }
+            throw new InvalidOperationException("The stand-in server did not start.");
+        }
+
+        public static void StopServer()
+        {
+            if (server != null && !server.HasExited)
+            {
+                server.Kill();
+                server.WaitForExit();
+            }
+        }
+
+        private static void CopyFolder(string from, string to)
+        {
+            foreach (string file in Directory.GetFiles(from, "*", SearchOption.AllDirectories))
+            {
+                string target = Path.Combine(to, file.Substring(from.Length + 1));
+                Directory.CreateDirectory(Path.GetDirectoryName(target));
+                File.Copy(file, target);
+            }
+        }
+
+        private static string FindRepositoryRoot()
+        {
+            string folder = AppDomain.CurrentDomain.BaseDirectory;
+            while (!File.Exists(Path.Combine(folder, "Renvirel.sln")))
+                folder = Path.GetDirectoryName(folder.TrimEnd('/'));
+            return folder;
+        }
+    }
+}

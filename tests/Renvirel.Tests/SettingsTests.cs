@@ -1,0 +1,140 @@
+using System;
+using System.IO;
+using Renvirel.Language;
+using Renvirel.Settings;
+using Xunit;
+
+namespace Renvirel.Tests
+{
+    public class SettingsTests
+    {
+        public SettingsTests()
+        {
+            Installed.Load();
+        }
+
+        [Fact]
+        public void ShippedApplicationSettingsLoadTheEnvelopeWindowAndServer()
+        {
+            ApplicationSettings.LoadSettings();
+
+            Assert.True(ApplicationSettings.IsLoaded);
+            Assert.Equal(72f, ApplicationSettings.PdfResolution);
+            Assert.Equal(125f, ApplicationSettings.PdfMainAddressBoxMM_Llx);
+            // The image box is the PDF box flipped against the A4 height: 297 - 244 = 53 mm from the top.
+            Assert.Equal(53f, ApplicationSettings.BmpMainAddressBoxMM_Ury);
+            Assert.StartsWith("http://127.0.0.1:", Renvirel.DirectoryStructure.RemoteStructure.CurrentEnvironmentUpdateListPhpUrl);
+        }
+
+        [Fact]
+        public void ApplicationSettingsWithoutARequiredValueAreRefused()
+        {
+            string installDir = RegistrySettings.InstallDir;
+            string folder = Installed.NewFolder();
+            Directory.CreateDirectory(Path.Combine(folder, "config"));
+            string settings = File.ReadAllText(Path.Combine(installDir, "config", "applicationsettings.xml"));
+            File.WriteAllText(Path.Combine(folder, "config", "applicationsettings.xml"), settings.Replace("name=\"diff_x\"", "name=\"diff_z\""));
+            ApplicationSettings.DiffMM_X = -1f;
+            try
+            {
+                RegistrySettings.InstallDir = folder;
+                Assert.Throws<RenvirelException>(() => ApplicationSettings.LoadSettings());
+            }
+            finally
+            {
+                RegistrySettings.InstallDir = installDir;
+                ApplicationSettings.LoadSettings();
+            }
+        }
+
+        [Fact]
+        public void PersonalSettingsAreWrittenLoadedAndUpgraded()
+        {
+            PersonalSettings.CreatePathToSettingsFile();
+            PersonalSettings.DropSettings();
+            Assert.True(PersonalSettings.IsLoaded);
+            Assert.Equal("hu", PersonalSettings.Language);
+            Assert.Equal(5, PersonalSettings.SelectedIndexes.Count);
+
+            PersonalSettings.ModifySettings("1234", "teszt", "hu");
+            PersonalSettings.SaveSettingsToXml();
+            // An older file without the template gets the default one, written back in place.
+            string file = Renvirel.DirectoryStructure.LocalStructure.AppDataRoot + @"\personalsettings.xml";
+            File.WriteAllText(file, File.ReadAllText(file).Replace("<consignmentidentitytemplate>VP-[date]yyyy-MM-dd HH-mm-ss[/date]</consignmentidentitytemplate>", ""));
+            PersonalSettings.LoadSettings();
+
+            Assert.Equal("1234", PersonalSettings.CompanyId);
+            Assert.Equal("VP-[date]yyyy-MM-dd HH-mm-ss[/date]", PersonalSettings.ConsignmentIdTemplateString);
+            Assert.Contains("<consignmentidentitytemplate>", File.ReadAllText(file));
+        }
+
+        [Fact]
+        public void PersonalSettingsWithAnUnknownEntryAreRefused()
+        {
+            PersonalSettings.CreatePathToSettingsFile();
+            PersonalSettings.DropSettings();
+            string file = Renvirel.DirectoryStructure.LocalStructure.AppDataRoot + @"\personalsettings.xml";
+            File.WriteAllText(file, File.ReadAllText(file).Replace("<companyid />", "<company />"));
+            try
+            {
+                Assert.Throws<InvalidXmlNodeException>(() => PersonalSettings.LoadSettings());
+            }
+            finally
+            {
+                PersonalSettings.DropSettings();
+            }
+        }
+
+        [Fact]
+        public void LanguageTextsAreFoundByFormAndKey()
+        {
+            LanguageSettings.LoadFormTexts("hu");
+
+            Assert.Equal("Hibajavítások", LanguageSettings.GetSimpleTextValueOfForm("UpdaterForm", "bugfixes"));
+            Assert.Equal("A frissítő program már fut.", LanguageSettings.GetMessageBoxStuctsOfForm("Generally")["updater_is_running"].Message);
+            Assert.Throws<RenvirelException>(() => LanguageSettings.GetSimpleTextValueOfForm("UpdaterForm", "no_such_key"));
+            Assert.Throws<RenvirelException>(() => LanguageSettings.GetSimpleTextValueOfForm("NoSuchForm", "bugfixes"));
+        }
+
+        [Fact]
+        public void ALanguageTheFileDoesNotHoldIsRefused()
+        {
+            string folder = Installed.NewFolder() + "/";
+            File.WriteAllText(folder + "renvirelLang_de.xml", File.ReadAllText(LanguageSettings.XmlLanguagesFolder + "renvirelLang_hu.xml"));
+            string shipped = LanguageSettings.XmlLanguagesFolder;
+            try
+            {
+                LanguageSettings.XmlLanguagesFolder = folder;
+                Assert.Throws<LanguageNotFoundException>(() => LanguageSettings.LoadFormTexts("de"));
+            }
+            finally
+            {
+                LanguageSettings.XmlLanguagesFolder = shipped;
+                LanguageSettings.LoadFormTexts("hu");
+            }
+        }
+
+        [Fact]
+        public void ConsignmentIdTemplateFormatsTheDateSection()
+        {
+            ConsignmentIdTemplate template = new ConsignmentIdTemplate("HL[date]yyMMdd[/date]-A", new DateTime(2014, 3, 5));
+            Assert.True(template.IsCreationSuccess);
+            Assert.Equal("HL140305-A", template.ConsignmentIdFromTemplate);
+
+            Assert.Equal("PLAIN", new ConsignmentIdTemplate("PLAIN", DateTime.Now).ConsignmentIdFromTemplate);
+            // A format that DateTime refuses fails the template.
+            Assert.False(new ConsignmentIdTemplate("X[date]%[/date]", DateTime.Now).IsCreationSuccess);
+        }
+
+        [Fact]
+        public void WorkdaysSkipWeekendsAndHolidaysButKeepExtraWorkdays()
+        {
+            Assert.True(HighDatesSettings.IsWorkday(new DateTime(2014, 3, 5, 15, 30, 0)));
+            Assert.False(HighDatesSettings.IsWorkday(new DateTime(2014, 3, 8)));   // Saturday
+            Assert.False(HighDatesSettings.IsWorkday(new DateTime(2019, 8, 20)));  // yearly holiday
+            Assert.False(HighDatesSettings.IsWorkday(new DateTime(2014, 5, 2)));   // one-off holiday
+            Assert.True(HighDatesSettings.IsWorkday(new DateTime(2014, 5, 10)));   // Saturday workday
+            Assert.Equal(DayType.HighDate, HighDatesSettings.GetDayType(new DateTime(2019, 8, 20)));
+        }
+    }
+}
