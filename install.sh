@@ -17,8 +17,18 @@ mkdir -p "$target/temp" "$target/appdata"
 
 # HKLM\Software\Wow6432Node\Renvirel (PROCESSOR_ARCHITECTURE=AMD64) and Ghostscript's GS_DLL,
 # whose root (two levels up) holds bin/gswin64c.
+# gswin64c hands on to Debian's gs with the Windows path separators of the arguments turned into
+# "/" (MONO_IOMAP maps them for the program's own file access, not for the programs it starts), and
+# without .setpdfwrite, an operator of Ghostscript 9 that Ghostscript 10 no longer has.
 gsroot="$target/ghostscript"
-mkdir -p "$gsroot/bin" && ln -sf /usr/bin/gs "$gsroot/bin/gswin64c"
+mkdir -p "$gsroot/bin" && rm -f "$gsroot/bin/gswin64c"
+cat > "$gsroot/bin/gswin64c" <<'GS'
+#!/usr/bin/env bash
+args=()
+for arg in "$@"; do arg="${arg//\\//}"; args+=("${arg//.setpdfwrite /}"); done
+exec /usr/bin/gs "${args[@]}"
+GS
+chmod +x "$gsroot/bin/gswin64c"
 registry=/etc/mono/registry/LocalMachine
 mkdir -p "$registry/software/wow6432node/renvirel" "$registry/software/gpl ghostscript/9.14"
 cat > "$registry/software/wow6432node/renvirel/values.xml" <<XML
@@ -30,7 +40,7 @@ cat > "$registry/software/wow6432node/renvirel/values.xml" <<XML
 XML
 cat > "$registry/software/gpl ghostscript/9.14/values.xml" <<XML
 <values>
-<value name="GS_DLL" type="string">$gsroot/bin/gsdll64.dll</value>
+<value name="GS_DLL" type="string">$gsroot\\bin\\gsdll64.dll</value>
 </values>
 XML
 

@@ -1,12 +1,16 @@
 // Stand-in for the hybrid-mail service, which cannot be had here: it serves the programs from its
 // own data folder on this machine. Updates: the update list is built from the changelogs it holds
 // (data/update/WiX/<type>/changelogs/changelog-<lang>-<version>.xml), files under data/ are served
-// as they are, and the installer is the stand-in installer built beside this program.
+// as they are, and the installer is the stand-in installer built beside this program. WebDAV:
+// files under data/dav/, PUT and GET with the basic credentials "companyid#username" and the key
+// that pre-authentication issued. The web service (SOAP) is VpService.
+// Usage: StandInServer.exe [data folder] [http prefix] [web service address]
 using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net;
+using System.ServiceModel;
 using System.Text;
 using System.Text.RegularExpressions;
 
@@ -22,11 +26,20 @@ namespace StandInServer
         private const string installerName = "renvirel-installer-bs-latest.exe";
 
         private static string dataFolder;
+        private static VpService service;
 
         private static void Main(string[] args)
         {
             dataFolder = Path.GetFullPath(args.Length > 0 ? args[0] : "data");
             string prefix = args.Length > 1 ? args[1] : "http://127.0.0.1:8731/";
+
+            string serviceAddress = args.Length > 2 ? args[2] : "http://127.0.0.1:8732/VpService";
+
+            service = new VpService(dataFolder, prefix.TrimEnd('/'));
+            ServiceHost host = new ServiceHost(service);
+            host.AddServiceEndpoint(typeof(CyvaNia.VpServiceProduction.VpPort), new BasicHttpBinding(), serviceAddress);
+            host.Open();
+            Console.WriteLine("Web service on " + serviceAddress);
 
             HttpListener listener = new HttpListener();
             listener.Prefixes.Add(prefix);
@@ -66,9 +79,46 @@ namespace StandInServer
             {
                 SendFile(context.Response, Path.Combine(dataFolder, path));
             }
+            else if (path.StartsWith("dav/"))
+            {
+                HandleWebDav(context, Path.Combine(dataFolder, path));
+            }
             else
             {
                 Answer(context.Response, 404, "Not found");
+            }
+        }
+
+        private static void HandleWebDav(HttpListenerContext context, string file)
+        {
+            // Basic credentials: the user id of an account and the key it was issued.
+            string authorization = context.Request.Headers["Authorization"] ?? "";
+            string[] credential = authorization.StartsWith("Basic ")
+                ? Encoding.UTF8.GetString(Convert.FromBase64String(authorization.Substring(6))).Split(new[] { ':' }, 2)
+                : new string[0];
+            if (credential.Length != 2 || service.FindAccount(credential[0]) == null
+                || !File.Exists(Path.Combine(dataFolder, "keys.txt"))
+                || !File.ReadAllLines(Path.Combine(dataFolder, "keys.txt")).Any(line => line.StartsWith(credential[0] + " ") && line.EndsWith(" " + credential[1])))
+            {
+                context.Response.AddHeader("WWW-Authenticate", "Basic realm=\"dav\"");
+                Answer(context.Response, 401, "Unauthorized");
+            }
+            else if (context.Request.HttpMethod == "PUT")
+            {
+                Directory.CreateDirectory(Path.GetDirectoryName(file));
+                using (FileStream stored = File.Create(file))
+                {
+                    context.Request.InputStream.CopyTo(stored);
+                }
+                Answer(context.Response, 201, "Created");
+            }
+            else if (context.Request.HttpMethod == "GET" || context.Request.HttpMethod == "HEAD")
+            {
+                SendFile(context.Response, file);
+            }
+            else
+            {
+                Answer(context.Response, 405, "Method not allowed");
             }
         }
 

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using Renvirel;
+using Renvirel.Language;
 using Renvirel.Net;
 using Renvirel.Processing;
 using Renvirel.Settings;

@@ -41,7 +41,7 @@ namespace CyvaNia
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
 
-            ErrorHandlerForm errorHandlerForm = new ErrorHandlerForm();
+            ExceptionHandlerForm errorHandlerForm = new ExceptionHandlerForm();
 
             // A first argument of "/browseInputPdf" selects the PDF-picking launcher. Anything
             // else, including no arguments, uses the print launcher.
@@ -76,7 +76,7 @@ namespace CyvaNia
             tmpDirCleanerThread.Start();
         }
 
-        private static BasicLauncher CreateLauncherFrom(string[] args, bool isDebug, ErrorHandlerForm errorHandlerForm)
+        private static BasicLauncher CreateLauncherFrom(string[] args, bool isDebug, ExceptionHandlerForm errorHandlerForm)
         {
             if ((args.Length > 0) && (args[0] == "/browseInputPdf"))
                 return new BrowseLauncher(isDebug, errorHandlerForm);

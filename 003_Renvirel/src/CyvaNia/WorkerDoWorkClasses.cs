@@ -6,9 +6,6 @@ using CyvaNia;
 using CyvaNia.Document.Address;
 using iTextSharp.text.pdf;
 using Renvirel.Processing;
-using Renvirel.Document.AddressRecognition;
-using Renvirel.DirectoryStructure.Structure;
-using Renvirel.Printing;
 
 namespace CyvaNia
 {

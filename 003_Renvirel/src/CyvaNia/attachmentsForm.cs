@@ -149,7 +149,7 @@ namespace CyvaNia
                     // which is handled below by asking for the password.
                     addedAttachment = new FutureAttachment(selectedPath, attachments.Count + 1);
                 }
-                catch (BadPasswordException)
+                catch (iTextSharp.text.pdf.BadPasswordException)
                 {
                     // -1 means no password has been accepted yet. The prompt repeats until a
                     // password opens the file, and cancelling adds nothing.
@@ -174,7 +174,7 @@ namespace CyvaNia
                         {
                             pageCount = PdfManager.GetPageCountOfPdf(selectedPath, password);
                         }
-                        catch (iTextSharp.text.exceptions.BadPasswordException)
+                        catch (iTextSharp.text.pdf.BadPasswordException)
                         {
                             // A wrong password leaves pageCount at -1, so the loop prompts again.
                             TopMostMessageBox.Show(GetGenerallySimpleText("incorrect_password")

@@ -11,7 +11,6 @@ using Renvirel.DirectoryStructure;
 using Renvirel.Utils;
 using Renvirel.Controls;
 using CyvaNia.Forms;
-using Renvirel.DirectoryStructure.Structure;
 
 namespace CyvaNia.Forms
 {
@@ -257,7 +256,7 @@ namespace CyvaNia.Forms
                 {
                     pageCount = PdfManager.GetPageCountOfPdf(selectedPath, givenPdfPassword);
                 }
-                catch (BadPasswordException) 
+                catch (iTextSharp.text.pdf.BadPasswordException) 
                 {
                     TopMostMessageBox.Show(GetGenerallySimpleText("incorrect_password"), "",
                         System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Exclamation);
@@ -288,7 +287,7 @@ namespace CyvaNia.Forms
                         // The password bytes use Encoding.Default, the same as the page-size
                         // check, so both accept the same password.
                         var reader = new PdfReader(selectedFileName, System.Text.Encoding.Default.GetBytes(pdfPassword));
-                        PdfReader.unethicalreading = true;
+                        PdfReader.AllowOpenWithFullPermissions = true;
                         for (int i = 0; i < reader.NumberOfPages; i++)
                         {
                             // PdfCopy pages are 1-based, hence i + 1.

@@ -2,10 +2,8 @@ using System;
 using Renvirel;
 using System.IO;
 using Renvirel.DirectoryStructure;
-using CyvaNia.ClientServerCommunication;
+using Renvirel.ExceptionManager;
 using System.Windows.Forms;
-using Executor;
-using CyvaNia.Networking;
 using System.Xml.Serialization;
 using CyvaNia.Settings;
 using CyvaNia;
@@ -20,7 +18,7 @@ namespace CyvaNia.Launch
     /// </summary>
     class PrintLaucher : BasicLauncher
     {
-        public PrintLaucher(bool isDebug, ErrorHandlerForm errorHandlerForm)
+        public PrintLaucher(bool isDebug, ExceptionHandlerForm errorHandlerForm)
             : base(isDebug, errorHandlerForm)
         {
         }

@@ -1,10 +1,7 @@
 using System;
 
-using Renvirel.Attachment;
 using Renvirel.DirectoryStructure;
 using Renvirel.Settings;
-using Renvirel.Printer;
-using Renvirel.MainForm;
 using Renvirel.Language;
 using Renvirel.Utils;
 using CyvaNia;

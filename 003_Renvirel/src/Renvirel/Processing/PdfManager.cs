@@ -21,7 +21,7 @@ namespace Renvirel.Processing
                 new PdfReader(pdfFile);
                 return false;
             }
-            catch (BadPasswordException)
+            catch (iTextSharp.text.pdf.BadPasswordException)
             {
                 return true;
             }
@@ -117,7 +117,7 @@ namespace Renvirel.Processing
                     reader = new PdfReader(fileStream, System.Text.Encoding.Default.GetBytes(inputPdfs[i].ReadPassword));
                     // The flag is static, so once any protected input is read it stays on for
                     // every later PdfReader in the process.
-                    PdfReader.unethicalreading = true;
+                    PdfReader.AllowOpenWithFullPermissions = true;
                 }
                 else
                     reader = new PdfReader(fileStream);
@@ -151,7 +151,7 @@ namespace Renvirel.Processing
             // The font path is fixed to the Windows folder on drive C; Identity-H encoding lets
             // Hungarian accented characters print.
             BaseFont bf = BaseFont.CreateFont("c:\\WINDOWS\\Fonts\\arial.ttf", "Identity-H", false);
-            cb.SetColorFill(BaseColor.BLACK);
+            cb.SetColorFill(BaseColor.Black);
             cb.SetFontAndSize(bf, fontSize);
             cb.BeginText();
             // x and y are in PDF points from the bottom-left corner of the page; 0f means no

@@ -2,16 +2,6 @@ using System;
 
 namespace Renvirel.Processing
 {
-    internal enum ProgressAction
-    {
-        PageSplit,
-        AddressReading,
-        AddressMapping,
-        StickerCreation
-    }
-
-    internal delegate void ProgressActionChangedEventHandler(object sender, ProgressActionChangedEventArgs e);
-
     /// <summary>
     /// Az állapotváltás miatt keletkezett esemény. Tartalmazza az 
     /// új állapotot.
@@ -25,8 +15,6 @@ namespace Renvirel.Processing
             Action = action;
         }
     }
-
-    internal delegate void ProgressPercentageChangedEventHandler(object sender, ProgressPercentageChangedEventArgs e);
 
     /// <summary>
     /// A százalékváltás miatt keletkezett esemény. Tartalmazza az 

@@ -71,7 +71,7 @@ namespace Renvirel.Processing
 
             RegistryKey gsRegKey; //HKEY_LOCAL_MACHINE\SOFTWARE\GPL Ghostscript\9.14 (64 bit) vagy Wow6432Node\SOFTWARE\GPL Ghostscript\9.14 (32 bit)
             RegistryKey pureGsRegKey;
-            gsRegKey = RegistryKey.OpenRemoteBaseKey(RegistryHive.LocalMachine, "", registryView); //ez lesz a HKEY_LOCAL_MACHINE-ra mutató kulcs
+            gsRegKey = RegistryKey.OpenBaseKey(RegistryHive.LocalMachine, registryView); //ez lesz a HKEY_LOCAL_MACHINE-ra mutató kulcs
             // Only this exact Ghostscript version key is looked up, and any other installed
             // version is not found.
             pureGsRegKey = gsRegKey.OpenSubKey(@"SOFTWARE\GPL Ghostscript\9.14");
@@ -121,7 +121,7 @@ namespace Renvirel.Processing
                         "-dDownsampleGrayImages=false",
                         "-dDownsampleMonoImages=false",
                         "-dColorImageFilter=/FlateEncode",
-                        "-dGrayImageFilter=/FlageEncode",
+                        "-dGrayImageFilter=/FlateEncode",
                         "-dMonoImageFilter=/CCITTFaxEncode",
 
                         "-sDEVICE=pdfwrite"});
@@ -163,7 +163,7 @@ namespace Renvirel.Processing
 
         public static String GetPathToPdfFile(PdfFile pdf)
         {
-            if (pdf == PdfFile.Base)
+            if (pdf == PdfFile.Input)
                 return LocalStructure.GetPathToCurrent_TempInputDirectory() + @"\base.pdf";
 
             return LocalStructure.GetPathToCurrent_TempOutputDirectory() + @"\consignment.pdf";
@@ -370,7 +370,8 @@ namespace Renvirel.Processing
         {
             // The bitmap is copied before the using block disposes the original, which releases
             // the file lock on the PNG.
-            using(Bitmap origi =  new Bitmap(LocalStructure.GetPathToCurrent_TempPreviewsDirectory() + @"\" + number + ".png"))
+            // Read through File, which maps the path's backslashes where the image decoder would not.
+            using(Bitmap origi =  new Bitmap(new MemoryStream(File.ReadAllBytes(LocalStructure.GetPathToCurrent_TempPreviewsDirectory() + @"\" + number + ".png"))))
             {
                 return BitmapManager.CopyBitmap(origi);
             }
@@ -384,7 +385,7 @@ namespace Renvirel.Processing
             SortedList<int, string> sortedFilePathList1 = new SortedList<int,string>();
             foreach (String file in paths)
             {
-                String[] fileParts = file.Split('\\');
+                String[] fileParts = file.Split('\\', '/');
                 fileParts = fileParts.Last().Split('.');
                 // Every file in the previews folder must be named as an integer plus an extension.
                 // Any other file makes Convert.ToInt32 throw, and a repeated number makes Add
@@ -410,7 +411,7 @@ namespace Renvirel.Processing
                 {
                     // The file is loaded inside using so that it is released once the resized copy
                     // exists.
-                    using (Bitmap origi = new Bitmap(sortedFilePathList[i]))
+                    using (Bitmap origi = new Bitmap(new MemoryStream(File.ReadAllBytes(sortedFilePathList[i]))))
                     {
                         previews.Add(BitmapManager.ReSizeWithStayScale(origi, side, sizeOfSide));
                     }
@@ -437,7 +438,7 @@ namespace Renvirel.Processing
 
             // The output PDF is both source and target, so each overlay rewrites the file in
             // place.
-            PdfManager.OverlayPdfRectangle(LocalStructure.PathToOutputPdf, LocalStructure.PathToOutputPdf, pageNumber, BaseColor.WHITE, new iTextSharp.text.Rectangle(ll_x, ll_y, ur_x, ur_y));
+            PdfManager.OverlayPdfRectangle(LocalStructure.PathToOutputPdf, LocalStructure.PathToOutputPdf, pageNumber, BaseColor.White, new iTextSharp.text.Rectangle(ll_x, ll_y, ur_x, ur_y));
         }
 
         //<<<<<<<<<<<<<<<<<< RETURN ADDRESS HANDLING >>>>>>>>>>>>>>>>>>>>>
@@ -450,7 +451,7 @@ namespace Renvirel.Processing
             float ur_x = MeasureTransfer.MilimeterToPixel(ApplicationSettings.PdfReturnAddressBoxMM_Urx + 10f, ApplicationSettings.PdfResolution);//Kordinátákban a jobb felső pont
             float ur_y = MeasureTransfer.MilimeterToPixel(ApplicationSettings.PdfReturnAddressBoxMM_Ury + 10f, ApplicationSettings.PdfResolution);//Kordinátákban a jobb felső pont
 
-            PdfManager.OverlayPdfRectangle(LocalStructure.PathToOutputPdf, LocalStructure.PathToOutputPdf, pageNumber, BaseColor.WHITE, new iTextSharp.text.Rectangle(ll_x, ll_y, ur_x, ur_y));
+            PdfManager.OverlayPdfRectangle(LocalStructure.PathToOutputPdf, LocalStructure.PathToOutputPdf, pageNumber, BaseColor.White, new iTextSharp.text.Rectangle(ll_x, ll_y, ur_x, ur_y));
 
         }
 
@@ -476,7 +477,7 @@ namespace Renvirel.Processing
             String destPdfPath = LocalStructure.GetPathToCurrent_TempOutputDirectory() + @"\consignment.pdf";
             // The base PDF is first copied to consignment.pdf, so the edits never touch the base
             // file. When the source is already the consignment file, it is edited directly.
-            if (pdf == PdfFile.Base)
+            if (pdf == PdfFile.Input)
             {
                 File.Copy(sourcePdfPath, destPdfPath, true);
             }

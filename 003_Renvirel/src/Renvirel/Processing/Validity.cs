@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using System.Windows.Forms;
-using Renvirel.Connect.VPService;
 using Renvirel.ExceptionManager;
 using Renvirel.Language;
 using Renvirel.Settings;
@@ -109,7 +108,7 @@ namespace Renvirel.Processing
 				}
 			}
 
-			if (isReturnAddressEmpty == false && CommonObjects.IsAcceptedReturnAddressesByUser == false)
+			if (isReturnAddressEmpty == false && CommonObjects.IsInsertedReturnAddress == false)
 			{
 				AddErrorIfNotContains(LanguageSettings.GetSimpleTextValueOfGenerallyForm("dont_given_sender_address"));
 			}

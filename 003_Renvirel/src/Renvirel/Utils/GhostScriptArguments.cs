@@ -40,9 +40,9 @@ namespace Renvirel.Utils
 					jointArguments += string.Format(" -c \"{0}\" ",
 						codeUps.Aggregate((a, b) => a + " " + b));
 				}
-				// The input file comes last, after -f, and is not quoted, so a path with spaces
-				// would split into several arguments.
-				jointArguments = jointArguments + " -f " + inputFile;
+				// The input file comes last, after -f, quoted like the output path, so a path with
+				// spaces stays one argument.
+				jointArguments = jointArguments + " -f \"" + inputFile + "\"";
 				return jointArguments;
 			} 
 		}
