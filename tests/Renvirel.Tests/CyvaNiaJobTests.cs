@@ -1,0 +1,116 @@
+extern alias CyvaNiaExe;
+
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using CyvaNiaExe::CyvaNia;
+using CyvaNiaExe::CyvaNia.Launch;
+using CyvaNiaExe::Renvirel.Settings;
+using CyvaNiaExe::Renvirel.TmpDirCleaning;
+using Renvirel.DirectoryStructure;
+using Xunit;
+
+namespace Renvirel.Tests
+{
+    /// <summary>
+    /// The jobs of CyvaNia, started the way Program starts them (the crash handler left out), up to
+    /// the main window.
+    /// </summary>
+    public class CyvaNiaJobTests
+    {
+        public static readonly string[] SampleRecipient = { "Kovacs Janos", "Budapest", "Fo utca 12.", "1011" };
+
+        public CyvaNiaJobTests()
+        {
+            Installed.Load();
+            Installed.StartServer();
+        }
+
+        /// <summary>
+        /// Starts a new job: the sample's sender is already saved, so no question stops the run.
+        /// </summary>
+        public static void NewJob()
+        {
+            CommonObjects.UiForm = null;
+            CommonObjects.SourcePdfFiles.Clear();
+            CommonObjects.ConsignmentPages.Clear();
+            PrivatePersonalSettings.CreatePathToSettingsFile();
+            if (!PrivatePersonalSettings.IsExistsSettingsFile())
+                PrivatePersonalSettings.WriteDefaultContentToSettingsFile();
+            PrivatePersonalSettings.LoadSettings();
+            if (!PrivatePersonalSettings.Addresses.ContainsKey("Minta Kft."))
+            {
+                PrivatePersonalSettings.Addresses.Add("Minta Kft.", new[] { "Minta Kft.", "Szeged", "Kossuth Lajos utca 1.", "6720" }.ToList());
+                PrivatePersonalSettings.SaveSettingsToXml();
+            }
+        }
+
+        public static void WaitFor(Func<bool> done, int seconds = 120)
+        {
+            DateTime end = DateTime.Now.AddSeconds(seconds);
+            while (!done() && DateTime.Now < end)
+                Application.DoEvents();
+            Assert.True(done(), "timed out");
+        }
+
+        internal static UserInterfaceForm PrintSample()
+        {
+            NewJob();
+            using (StreamReader job = new StreamReader(Path.Combine(Installed.RepositoryRoot, "003_Renvirel", "samples", "letter.ps")))
+            {
+                Console.SetIn(job);
+                BasicLauncher launcher = new PrintLaucher(true, null);
+                launcher.PrepareToLaunch();
+                launcher.GetLaunchableForm().Show();
+                WaitFor(() => CommonObjects.UiForm != null);
+            }
+            return CommonObjects.UiForm;
+        }
+
+        [Fact]
+        public void APrintJobReachesTheMainWindowWithItsAddressPage()
+        {
+            PrintSample();
+
+            Assert.True(File.Exists(LocalStructure.GetPathToCurrent_TempInputDirectory() + @"\base.pdf"));
+            Assert.Equal(2, CommonObjects.ConsignmentPages.Count);
+            Assert.Single(CommonObjects.AddressPages);
+            Assert.Equal(SampleRecipient, CommonObjects.AddressPages[0].MainAddressBox.GetAddressLines());
+            Assert.True(CommonObjects.AddressPages[0].ReturnAddressBox.Data.IsValidAddress);
+        }
+
+        [Fact]
+        public void AnOpenedPdfReachesTheMainWindow()
+        {
+            NewJob();
+            string pdf = Path.Combine(Installed.NewFolder(), "letter.pdf");
+            File.Copy(Path.Combine(Installed.RepositoryRoot, "003_Renvirel", "samples", "letter.pdf"), pdf);
+
+            BasicLauncher launcher = new BrowseLauncher(true, null);
+            launcher.PrepareToLaunch();
+            Form browse = launcher.GetLaunchableForm();
+            browse.Show();
+            ((TextBox)browse.GetType().GetField("textBox_fileName", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(browse)).Text = pdf;
+            browse.GetType().GetMethod("button_process_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(browse, new object[] { null, EventArgs.Empty });
+            WaitFor(() => CommonObjects.UiForm != null);
+
+            Assert.Equal(2, CommonObjects.PageCount);
+            Assert.Equal(SampleRecipient, CommonObjects.AddressPages.Single().MainAddressBox.GetAddressLines());
+        }
+
+        [Fact]
+        public void TempCleaningDeletesOnlyJobFoldersOlderThanAWeek()
+        {
+            string root = Installed.NewFolder();
+            Directory.CreateDirectory(Path.Combine(root, "job"));
+
+            new TempDirCleaner(root, DateTime.Now.AddDays(6), new DirectoryHandler()).Clean();
+            Assert.True(Directory.Exists(Path.Combine(root, "job")));
+
+            new TempDirCleaner(root, DateTime.Now.AddDays(8), new DirectoryHandler()).Clean();
+            Assert.False(Directory.Exists(Path.Combine(root, "job")));
+        }
+    }
+}
