@@ -56,7 +56,8 @@ namespace StandInServer
             XElement account = FindAccount(userId);
             if (account == null || (string)account.Attribute("password") != password)
                 return "-1";
-            string key = Guid.NewGuid().ToString("N");
+            // 64 characters, the length of the keys the client hides in its settings.
+            string key = Guid.NewGuid().ToString("N") + Guid.NewGuid().ToString("N");
             File.AppendAllText(KeysFile, userId + " " + applicationId + " " + key + "\n");
             return key;
         }

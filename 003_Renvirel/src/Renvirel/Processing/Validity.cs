@@ -132,6 +132,7 @@ namespace Renvirel.Processing
 	                                   CommonObjects.ConnectionErrorCode) + ".");
 	        }
 
+	        DeterminePageCountGreaterThan80();
 	        if (CommonObjects.IsPageCountGreaterThan80)
 	            AddErrorIfNotContains(LanguageSettings.GetSimpleTextValueOfGenerallyForm("page_count_gt_80"));
 
