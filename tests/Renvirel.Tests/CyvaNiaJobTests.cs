@@ -36,15 +36,13 @@ namespace Renvirel.Tests
             CommonObjects.UiForm = null;
             CommonObjects.SourcePdfFiles.Clear();
             CommonObjects.ConsignmentPages.Clear();
+            // Fresh settings: no user, so the main window does not connect by itself.
             PrivatePersonalSettings.CreatePathToSettingsFile();
-            if (!PrivatePersonalSettings.IsExistsSettingsFile())
-                PrivatePersonalSettings.WriteDefaultContentToSettingsFile();
-            PrivatePersonalSettings.LoadSettings();
-            if (!PrivatePersonalSettings.Addresses.ContainsKey("Minta Kft."))
-            {
-                PrivatePersonalSettings.Addresses.Add("Minta Kft.", new[] { "Minta Kft.", "Szeged", "Kossuth Lajos utca 1.", "6720" }.ToList());
-                PrivatePersonalSettings.SaveSettingsToXml();
-            }
+            Renvirel.Settings.PersonalSettings.DropSettings();
+            PrivatePersonalSettings.DropSettings();
+            PrivatePersonalSettings.Addresses.Add("Minta Kft.", new[] { "Minta Kft.", "Szeged", "Kossuth Lajos utca 1.", "6720" }.ToList());
+            PrivatePersonalSettings.DefaultAddress = "Minta Kft.";
+            PrivatePersonalSettings.SaveSettingsToXml();
         }
 
         public static void WaitFor(Func<bool> done, int seconds = 120)
