@@ -23,9 +23,14 @@ namespace Renvirel.Tests
 
         static Installed()
         {
+            // The tests keep their settings and job folders apart from those of the installed programs.
+            string folder = Path.Combine(Path.GetTempPath(), "renvirel-tests");
+            Renvirel.DirectoryStructure.LocalStructure.Temp = Path.Combine(folder, "temp");
+            Renvirel.DirectoryStructure.LocalStructure.AppData = Path.Combine(folder, "appdata");
             RegistrySettings.LoadRegistrySettings();
             ApplicationSettings.LoadSettings();
             AppDomain.CurrentDomain.ProcessExit += (sender, e) => StopServer();
+            AppDomain.CurrentDomain.DomainUnload += (sender, e) => StopServer();
         }
 
         public static void Load() { }

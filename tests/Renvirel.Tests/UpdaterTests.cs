@@ -81,6 +81,8 @@ namespace Renvirel.Tests
         public void TheInstallerOfTheVersionTypeIsDownloadedAndRuns()
         {
             Installed.StartServer();
+            // The update copy runs from the temporary update folder, so that folder is there.
+            UpdateProcess.CreateTmpUpdateDir();
             string log = Path.Combine(Environment.GetEnvironmentVariable("TEMP"), "installer-runs.log");
             if (File.Exists(log))
                 File.Delete(log);
