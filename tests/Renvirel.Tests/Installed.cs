@@ -20,6 +20,7 @@ namespace Renvirel.Tests
     {
         public static readonly string RepositoryRoot = FindRepositoryRoot();
         private static Process server;
+        public static string ServerData;
 
         static Installed()
         {
@@ -29,6 +30,8 @@ namespace Renvirel.Tests
             Renvirel.DirectoryStructure.LocalStructure.AppData = Path.Combine(folder, "appdata");
             RegistrySettings.LoadRegistrySettings();
             ApplicationSettings.LoadSettings();
+            // The server is stopped and started again by some tests: no connection outlives a request.
+            System.Net.ServicePointManager.MaxServicePointIdleTime = 1;
             AppDomain.CurrentDomain.ProcessExit += (sender, e) => StopServer();
             AppDomain.CurrentDomain.DomainUnload += (sender, e) => StopServer();
         }
@@ -46,7 +49,7 @@ namespace Renvirel.Tests
         {
             if (server != null && !server.HasExited)
                 return;
-            string data = NewFolder();
+            string data = ServerData = NewFolder();
             CopyFolder(Path.Combine(RepositoryRoot, "stubs", "StandInServer", "data"), data);
             server = Process.Start(new ProcessStartInfo("mono", "\"" + Path.Combine(RepositoryRoot, "stubs", "StandInServer", "bin", "Release", "net48", "StandInServer.exe") + "\" \"" + data + "\"")
             {

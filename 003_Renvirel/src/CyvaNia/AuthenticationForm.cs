@@ -224,9 +224,12 @@ namespace CyvaNia {
         private void TryAuthenticate() {
             AuthenticateAndSetLoginInformation();
             InvokeIfRequired_Hide();
-            // The dictionary starts empty, so if authentication threw and no map was returned,
-            // this lookup throws KeyNotFoundException on the worker thread instead of showing a
-            // failure message.
+            // The dictionary stays empty when authentication threw; the failure was already
+            // shown, so the form just closes.
+            if (loginInformation.Count == 0) {
+                InvokeIfRequired_Close();
+                return;
+            }
             if (loginInformation["error"] == "0") {
                 // The service asks for a new key, so the flow switches to full authentication,
                 // which pre-authenticates again, stores the new key and authenticates once more.

@@ -67,7 +67,7 @@ namespace CyvaNia
                 passwordForm.GivenPassword);
         }
 
-        private void Connect(bool isQuiet, AuthenticationKind authKind, string password)
+        internal void Connect(bool isQuiet, AuthenticationKind authKind, string password)
         {
             // A new attempt may find the connection that an earlier one missed.
             CommonObjects.HasInternetConnection = true;
@@ -95,7 +95,8 @@ namespace CyvaNia
                 isClosed = true;
             };
             form.Show(owner);
-            while (!isClosed)
+            // A lost connection ends the authentication without closing the window.
+            while (!isClosed && CommonObjects.HasInternetConnection)
             {
                 Application.DoEvents();
                 System.Threading.Thread.Sleep(10);

@@ -1,0 +1,183 @@
+extern alias CyvaNiaExe;
+
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using System.Xml;
+using CyvaNiaExe::CyvaNia;
+using CyvaNiaExe::Renvirel.Document;
+using CyvaNiaExe::Renvirel.Net;
+using CyvaNiaExe::Renvirel.Settings;
+using Renvirel.Controls;
+using Renvirel.DirectoryStructure;
+using Renvirel.Settings;
+using Xunit;
+
+namespace Renvirel.Tests
+{
+    /// <summary>
+    /// Answers every message box the program shows, as a user pressing its default button, and
+    /// keeps their texts.
+    /// </summary>
+    internal sealed class MessageBoxAnswerer : IDisposable
+    {
+        public readonly List<string> Messages = new List<string>();
+        private readonly System.Threading.Timer timer;
+
+        public MessageBoxAnswerer()
+        {
+            timer = new System.Threading.Timer(state => AnswerOpenMessageBoxes(), null, 200, 200);
+        }
+
+        private void AnswerOpenMessageBoxes()
+        {
+            foreach (AssistantForm box in Application.OpenForms.OfType<AssistantForm>().Where(f => f.Visible).ToList())
+            {
+                box.BeginInvoke((MethodInvoker)delegate
+                {
+                    lock (Messages)
+                        Messages.Add(((Label)typeof(AssistantForm).GetField("label_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(box)).Text);
+                    ((Button)box.AcceptButton).PerformClick();
+                });
+            }
+        }
+
+        public void Dispose()
+        {
+            timer.Dispose();
+        }
+    }
+
+    public class ConnectionAndOrderTests
+    {
+        private readonly UserInterfaceForm form;
+
+        public ConnectionAndOrderTests()
+        {
+            Installed.Load();
+            Installed.StartServer();
+            form = CyvaNiaJobTests.PrintSample();
+            PersonalSettings.ModifySettings("1234", "teszt", "hu");
+            CommonObjects.IsAuthenticated = false;
+            CommonObjects.IsUploadedOnce = false;
+            CommonObjects.HasInternetConnection = true;
+        }
+
+        private static string Text(string formName, string name)
+        {
+            return Renvirel.Language.LanguageSettings.GetMessageBoxStuctsOfForm(formName)[name].Message;
+        }
+
+        private void Connect(string password)
+        {
+            UserInterfaceForm.RunAuthentication(new AuthenticationForm(false, AuthenticationKind.PreAuthentication, "1234#teszt", password), form);
+            form.Connect(true, AuthenticationKind.Authentication, null);
+        }
+
+        [Fact]
+        public void TestConnectionStoresAKeyAndAuthenticationLoadsBalanceAndPriceList()
+        {
+            using (MessageBoxAnswerer answerer = new MessageBoxAnswerer())
+            {
+                Connect("titok");
+
+                Assert.Contains(Text("AuthenticationForm", "test_connection_successful"), answerer.Messages);
+            }
+            Assert.Equal(64, PrivatePersonalSettings.Hash.Length);
+            Assert.True(CommonObjects.IsAuthenticated);
+            Assert.Equal(25000, CommonObjects.Balance);
+            Assert.EndsWith("/dav/queue/1234", WebDavClient.UrlConsignments);
+            Assert.True(PriceListSettings.IsLoaded);
+            // One consignment of two pages in Hungary: address page and one other page.
+            Assert.Equal(245 + 35, CommonObjects.TotalCost);
+        }
+
+        [Fact]
+        public void AWrongPasswordStoresNoKeyAndAnUnknownKeyAsksForAFullAuthentication()
+        {
+            PrivatePersonalSettings.Hash = new string('a', 64);
+            using (MessageBoxAnswerer answerer = new MessageBoxAnswerer())
+            {
+                UserInterfaceForm.RunAuthentication(new AuthenticationForm(false, AuthenticationKind.PreAuthentication, "1234#teszt", "rossz"), form);
+                Assert.Contains(Text("AuthenticationForm", "test_connection_failure"), answerer.Messages);
+                Assert.Equal(new string('a', 64), PrivatePersonalSettings.Hash);
+
+                // The service does not know the key: a full authentication with the password follows.
+                form.Connect(false, AuthenticationKind.Authentication, "titok");
+                Assert.Contains(Text("AuthenticationForm", "connecting_successful"), answerer.Messages);
+            }
+            Assert.True(CommonObjects.IsAuthenticated);
+            Assert.NotEqual(new string('a', 64), PrivatePersonalSettings.Hash);
+        }
+
+        [Fact]
+        public void AStoppedServerIsReportedAsNoConnection()
+        {
+            Installed.StopServer();
+            try
+            {
+                using (MessageBoxAnswerer answerer = new MessageBoxAnswerer())
+                {
+                    form.Connect(false, AuthenticationKind.Authentication, "titok");
+                    CyvaNiaJobTests.WaitFor(() => answerer.Messages.Count > 0, 10);
+                    Assert.Contains(Text("Generally", "connecting_to_renvirel_failed"), answerer.Messages);
+                }
+                Assert.False(CommonObjects.HasInternetConnection);
+                Assert.False(CommonObjects.IsAuthenticated);
+            }
+            finally
+            {
+                Installed.StartServer();
+            }
+        }
+
+        [Fact]
+        public void TheErrorsOfTheOrderKeepSendOff()
+        {
+            using (new MessageBoxAnswerer())
+                Connect("titok");
+            CommonObjects.Balance = 100;
+            form.SetStateAndSendButtonByVerifyConsignments();
+
+            Assert.Contains(Renvirel.Language.LanguageSettings.GetSimpleTextValueOfGenerallyForm("dont_have_needed_amount"), CommonObjects.Errors);
+            CyvaNiaJobTests.WaitFor(() => true);
+            Assert.False(((Button)typeof(UserInterfaceForm).GetField("button_send", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form)).Enabled);
+        }
+
+        [Fact]
+        public void ASentDocumentIsAcceptedByItsChecksumsAndSentOnce()
+        {
+            using (new MessageBoxAnswerer())
+                Connect("titok");
+
+            form.SendConsignment();
+
+            Assert.True(CommonObjects.IsUploadedOnce);
+            string queue = Path.Combine(Installed.ServerData, "dav", "queue", "1234");
+            Assert.Equal(2, Directory.GetFiles(queue, "VP-*").Length);
+            Assert.Single(File.ReadAllLines(Path.Combine(queue, "checked.txt")));
+
+            XmlDocument polling = new XmlDocument();
+            polling.Load(LocalStructure.GetPathToCurrent_TempOutputDirectory() + @"\polling.xml");
+            Assert.Equal("1234:teszt", polling.SelectSingleNode("/order/user/login").InnerText);
+            Assert.Equal("unique", polling.SelectSingleNode("/order/addresses/@type").Value);
+            Assert.Equal("Minta Kft.", polling.SelectSingleNode("/order/return_sender/sender/address_line").InnerText);
+
+            Assert.False(CyvaNiaExe::Renvirel.Processing.Validity.VerifyConsignmentsAndConnectionState());
+            Assert.Contains(Renvirel.Language.LanguageSettings.GetSimpleTextValueOfGenerallyForm("document_already_uploaded"), CommonObjects.Errors);
+        }
+
+        [Fact]
+        public void TheEnvelopeFollowsTheLongestConsignment()
+        {
+            Assert.True(new ConsignmentRuleVerifier(10, EnvelopType.C5_6).IsEnvelopTypeRight);
+            Assert.False(new ConsignmentRuleVerifier(11, EnvelopType.C5_6).IsEnvelopTypeRight);
+            Assert.True(new ConsignmentRuleVerifier(3, EnvelopType.C_4).IsEnvelopTypeRight);
+            Assert.Equal(EnvelopType.C_4, new ConsignmentRuleVerifier(11, EnvelopType.C5_6).GetMinimumNeededEnvelopType());
+        }
+    }
+}
