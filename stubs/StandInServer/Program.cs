@@ -67,7 +67,8 @@ namespace StandInServer
         {
             string path = Uri.UnescapeDataString(context.Request.Url.AbsolutePath).TrimStart('/');
 
-            if (path == "update/WiX/get_update_list_wix.php")
+            // Without an update folder the list is not found either.
+            if (path == "update/WiX/get_update_list_wix.php" && Directory.Exists(Path.Combine(dataFolder, "update")))
             {
                 Answer(context.Response, 200, GetUpdateList(context.Request.QueryString["version_type"]));
             }

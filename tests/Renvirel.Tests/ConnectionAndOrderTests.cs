@@ -21,26 +21,35 @@ namespace Renvirel.Tests
 {
     /// <summary>
     /// Answers every message box the program shows, as a user pressing its default button, and
-    /// keeps their texts.
+    /// keeps their texts; it runs for all the tests, so no message box waits for a user.
     /// </summary>
     internal sealed class MessageBoxAnswerer : IDisposable
     {
-        public readonly List<string> Messages = new List<string>();
-        private readonly System.Threading.Timer timer;
+        private static readonly List<string> answered = new List<string>();
+        private static readonly System.Threading.Timer timer = new System.Threading.Timer(state => AnswerOpenMessageBoxes(), null, 200, 200);
 
-        public MessageBoxAnswerer()
+        public List<string> Messages
         {
-            timer = new System.Threading.Timer(state => AnswerOpenMessageBoxes(), null, 200, 200);
+            get { lock (answered) return answered.ToList(); }
         }
 
-        private void AnswerOpenMessageBoxes()
+        /// <summary>
+        /// Keeps the texts answered from now on.
+        /// </summary>
+        public MessageBoxAnswerer()
+        {
+            lock (answered)
+                answered.Clear();
+        }
+
+        private static void AnswerOpenMessageBoxes()
         {
             foreach (AssistantForm box in Application.OpenForms.OfType<AssistantForm>().Where(f => f.Visible).ToList())
             {
                 box.BeginInvoke((MethodInvoker)delegate
                 {
-                    lock (Messages)
-                        Messages.Add(((Label)typeof(AssistantForm).GetField("label_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(box)).Text);
+                    lock (answered)
+                        answered.Add(((Label)typeof(AssistantForm).GetField("label_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(box)).Text);
                     ((Button)box.AcceptButton).PerformClick();
                 });
             }
@@ -48,7 +57,6 @@ namespace Renvirel.Tests
 
         public void Dispose()
         {
-            timer.Dispose();
         }
     }
 
@@ -115,9 +123,14 @@ namespace Renvirel.Tests
         }
 
         [Fact]
-        public void AStoppedServerIsReportedAsNoConnection()
+        public void AServerThatDoesNotAnswerIsReportedAsNoConnection()
         {
-            Installed.StopServer();
+            // The web service client of the job, pointed at a port where nothing listens.
+            WebServiceClient connected = CommonObjects.VpSOAPClient;
+            CyvaNiaExe::CyvaNia.VpServiceProduction.VpPortClient client = new CyvaNiaExe::CyvaNia.VpServiceProduction.VpPortClient();
+            client.Endpoint.Address = new System.ServiceModel.EndpointAddress("http://127.0.0.1:9/VpService");
+            CommonObjects.VpSOAPClient = new WebServiceClientProduction();
+            typeof(WebServiceClientProduction).GetField("vpc", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(CommonObjects.VpSOAPClient, client);
             try
             {
                 using (MessageBoxAnswerer answerer = new MessageBoxAnswerer())
@@ -131,7 +144,7 @@ namespace Renvirel.Tests
             }
             finally
             {
-                Installed.StartServer();
+                CommonObjects.VpSOAPClient = connected;
             }
         }
 

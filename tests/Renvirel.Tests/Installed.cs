@@ -30,8 +30,11 @@ namespace Renvirel.Tests
             Renvirel.DirectoryStructure.LocalStructure.AppData = Path.Combine(folder, "appdata");
             RegistrySettings.LoadRegistrySettings();
             ApplicationSettings.LoadSettings();
-            // The server is stopped and started again by some tests: no connection outlives a request.
-            System.Net.ServicePointManager.MaxServicePointIdleTime = 1;
+            new MessageBoxAnswerer();
+            // Error answers the tests provoke are not all closed by the program: more connections
+            // to the server than the default two are allowed, so none of them waits for another.
+            System.Net.ServicePointManager.DefaultConnectionLimit = 64;
+            System.Net.ServicePointManager.Expect100Continue = false;
             AppDomain.CurrentDomain.ProcessExit += (sender, e) => StopServer();
             AppDomain.CurrentDomain.DomainUnload += (sender, e) => StopServer();
         }

@@ -39,7 +39,10 @@ namespace Renvirel.Tests
         [Fact]
         public void AFailedCheckIsLoggedAndKeepsTheUpdateButtonOff()
         {
-            Installed.StopServer();
+            Installed.StartServer();
+            // Without its update folder the server answers the update list with an error.
+            string updates = Path.Combine(Installed.ServerData, "update");
+            Directory.Move(updates, updates + ".off");
             if (ExceptionLogWriter.ExistsExceptionLogFile())
                 ExceptionLogWriter.RemoveExceptionlogFile();
             try
@@ -52,7 +55,7 @@ namespace Renvirel.Tests
             }
             finally
             {
-                Installed.StartServer();
+                Directory.Move(updates + ".off", updates);
             }
         }
 
