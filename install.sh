@@ -44,9 +44,11 @@ cat > "$registry/software/gpl ghostscript/9.14/values.xml" <<XML
 </values>
 XML
 
-# c:\WINDOWS\Fonts\arial.ttf, which MONO_IOMAP=all opens relative to the working directory.
+# c:\WINDOWS\Fonts\arial.ttf, relative to the working directory: iTextSharp checks the name as it
+# is, then opens it with the backslashes MONO_IOMAP=all turns into "/".
 mkdir -p "$target/c:/WINDOWS/Fonts"
 ln -sf /usr/share/fonts/truetype/liberation/LiberationSans-Regular.ttf "$target/c:/WINDOWS/Fonts/arial.ttf"
+ln -sf /usr/share/fonts/truetype/liberation/LiberationSans-Regular.ttf "$target/c:\\WINDOWS\\Fonts\\arial.ttf"
 
 # Under Mono every program's process name is that of the runtime binary: the code looks for the
 # processes TelleTia and CyvaNia, so each program runs on a copy of mono named after it.

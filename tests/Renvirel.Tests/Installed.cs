@@ -28,6 +28,8 @@ namespace Renvirel.Tests
             string folder = Path.Combine(Path.GetTempPath(), "renvirel-tests");
             Renvirel.DirectoryStructure.LocalStructure.Temp = Path.Combine(folder, "temp");
             Renvirel.DirectoryStructure.LocalStructure.AppData = Path.Combine(folder, "appdata");
+            // The programs run from the install folder, where the font the PDF text is written with lies.
+            Environment.CurrentDirectory = Path.Combine(RepositoryRoot, "install");
             RegistrySettings.LoadRegistrySettings();
             ApplicationSettings.LoadSettings();
             new MessageBoxAnswerer();

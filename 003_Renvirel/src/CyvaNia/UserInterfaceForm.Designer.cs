@@ -61,6 +61,9 @@ namespace CyvaNia
             this.label_totalCostText = new System.Windows.Forms.Label();
             this.label_totalCost = new System.Windows.Forms.Label();
             this.listBox_errors = new System.Windows.Forms.ListBox();
+            this.button_editPage = new System.Windows.Forms.Button();
+            this.button_attachments = new System.Windows.Forms.Button();
+            this.button_addAddressPage = new System.Windows.Forms.Button();
             this.button_connect = new System.Windows.Forms.Button();
             this.button_settings = new System.Windows.Forms.Button();
             this.button_send = new System.Windows.Forms.Button();
@@ -336,7 +339,31 @@ namespace CyvaNia
             this.listBox_errors.HorizontalScrollbar = true;
             this.listBox_errors.Location = new System.Drawing.Point(810, 68);
             this.listBox_errors.Name = "listBox_errors";
-            this.listBox_errors.Size = new System.Drawing.Size(200, 290);
+            this.listBox_errors.Size = new System.Drawing.Size(200, 212);
+            // 
+            // button_editPage
+            // 
+            this.button_editPage.Location = new System.Drawing.Point(810, 298);
+            this.button_editPage.Name = "button_editPage";
+            this.button_editPage.Size = new System.Drawing.Size(200, 28);
+            this.button_editPage.Text = "Edit page";
+            this.button_editPage.Click += new System.EventHandler(this.button_editPage_Click);
+            // 
+            // button_attachments
+            // 
+            this.button_attachments.Location = new System.Drawing.Point(810, 332);
+            this.button_attachments.Name = "button_attachments";
+            this.button_attachments.Size = new System.Drawing.Size(200, 28);
+            this.button_attachments.Text = "Attachments";
+            this.button_attachments.Click += new System.EventHandler(this.button_attachments_Click);
+            // 
+            // button_addAddressPage
+            // 
+            this.button_addAddressPage.Location = new System.Drawing.Point(810, 366);
+            this.button_addAddressPage.Name = "button_addAddressPage";
+            this.button_addAddressPage.Size = new System.Drawing.Size(200, 28);
+            this.button_addAddressPage.Text = "Address page";
+            this.button_addAddressPage.Click += new System.EventHandler(this.button_addAddressPage_Click);
             // 
             // button_connect
             // 
@@ -379,6 +406,9 @@ namespace CyvaNia
             this.Controls.Add(this.label_totalCostText);
             this.Controls.Add(this.label_totalCost);
             this.Controls.Add(this.listBox_errors);
+            this.Controls.Add(this.button_editPage);
+            this.Controls.Add(this.button_attachments);
+            this.Controls.Add(this.button_addAddressPage);
             this.Controls.Add(this.button_connect);
             this.Controls.Add(this.button_settings);
             this.Controls.Add(this.button_send);
@@ -432,6 +462,9 @@ namespace CyvaNia
         private System.Windows.Forms.Label label_totalCostText;
         private System.Windows.Forms.Label label_totalCost;
         private System.Windows.Forms.ListBox listBox_errors;
+        private System.Windows.Forms.Button button_editPage;
+        private System.Windows.Forms.Button button_attachments;
+        private System.Windows.Forms.Button button_addAddressPage;
         private System.Windows.Forms.Button button_connect;
         private System.Windows.Forms.Button button_settings;
         private System.Windows.Forms.Button button_send;

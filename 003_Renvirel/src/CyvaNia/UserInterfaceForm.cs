@@ -234,6 +234,27 @@ namespace CyvaNia
             DisplayPageByConclusion(trackBar_pages.Value - 1);
         }
 
+        /// <summary>
+        /// Edits the shown page; LetterForm refreshes this window after its changes.
+        /// </summary>
+        private void button_editPage_Click(object sender, EventArgs e)
+        {
+            int pageNumber = trackBar_pages.Value;
+            new LetterForm(TextDocumentHandler.GetOriginalSizePreview(pageNumber), CommonObjects.ConsignmentPages[pageNumber - 1]).ShowDialog(this);
+        }
+
+        private void button_attachments_Click(object sender, EventArgs e)
+        {
+            new AttachmentsForm().ShowDialog(this);
+        }
+
+        private void button_addAddressPage_Click(object sender, EventArgs e)
+        {
+            new AddAddressPageForm().ShowDialog(this);
+            // An inserted address page stays; its address is edited in LetterForm.
+            button_addAddressPage.Enabled = !CommonObjects.IsInsertedDifferentAddressPage;
+        }
+
         #endregion
 
         #region Price and checks
