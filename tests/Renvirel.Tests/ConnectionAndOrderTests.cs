@@ -9,11 +9,13 @@ using System.Threading;
 using System.Windows.Forms;
 using System.Xml;
 using CyvaNiaExe::CyvaNia;
+using CyvaNiaExe::CyvaNia.Launch;
 using CyvaNiaExe::Renvirel.Document;
 using CyvaNiaExe::Renvirel.Net;
 using CyvaNiaExe::Renvirel.Settings;
 using Renvirel.Controls;
 using Renvirel.DirectoryStructure;
+using Renvirel.ExceptionManager;
 using Renvirel.Settings;
 using Xunit;
 
@@ -191,6 +193,57 @@ namespace Renvirel.Tests
             Assert.False(new ConsignmentRuleVerifier(11, EnvelopType.C5_6).IsEnvelopTypeRight);
             Assert.True(new ConsignmentRuleVerifier(3, EnvelopType.C_4).IsEnvelopTypeRight);
             Assert.Equal(EnvelopType.C_4, new ConsignmentRuleVerifier(11, EnvelopType.C5_6).GetMinimumNeededEnvelopType());
+        }
+
+        /// <summary>
+        /// The crash handler as the program hooks it (its window and the end of the program left
+        /// out): the exception is logged and the log sent to the service.
+        /// </summary>
+        private static void Crash(Exception ex)
+        {
+            ExceptionHandlerForm handler = new ExceptionHandlerForm();
+            new BrowseLauncher(false, handler).PrepareToLaunch();
+            AppDomain.CurrentDomain.UnhandledException -= handler.CurrentDomain_UnhandledException;
+            Application.ThreadException -= handler.UnhandledThreadExceptionHandler;
+            typeof(ExceptionHandlerForm).GetMethod("WriteAndUploadExceptionLog", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(handler, new object[] { ex });
+        }
+
+        private static string[] SentLogs()
+        {
+            string folder = Path.Combine(Installed.ServerData, "dav", "public", "exceptions");
+            return Directory.Exists(folder) ? Directory.GetFiles(folder) : new string[0];
+        }
+
+        [Fact]
+        public void ACrashIsLoggedAndTheLogSentToTheService()
+        {
+            using (new MessageBoxAnswerer())
+                Connect("titok");
+            int sent = SentLogs().Length;
+
+            Crash(new InvalidOperationException("forced crash"));
+
+            Assert.False(ExceptionLogWriter.ExistsExceptionLogFile());
+            Assert.Equal(sent + 1, SentLogs().Length);
+            Assert.Contains(SentLogs(), log => File.ReadAllText(log).Contains("forced crash"));
+        }
+
+        [Fact]
+        public void ALogThatIsRefusedOrMissingStaysOnThisMachine()
+        {
+            using (new MessageBoxAnswerer())
+                Connect("titok");
+            // A key the service does not know: the upload is refused.
+            int sent = SentLogs().Length;
+            PrivatePersonalSettings.Hash = new string('a', 64);
+            WebDavClient.MakeManager();
+            Crash(new InvalidOperationException("refused crash"));
+
+            Assert.Contains("refused crash", File.ReadAllText(ExceptionLogWriter.ExceptionLogFile));
+            Assert.Equal(sent, SentLogs().Length);
+
+            ExceptionLogWriter.RemoveExceptionlogFile();
+            Assert.Throws<Renvirel.Net.NetException>(() => ExceptionHandlerForm.UploadExceptionLog());
         }
     }
 }

@@ -36,6 +36,7 @@ namespace Renvirel.Tests
             CommonObjects.UiForm = null;
             CommonObjects.SourcePdfFiles.Clear();
             CommonObjects.ConsignmentPages.Clear();
+            CommonObjects.IsInsertedDifferentAddressPage = false;
             // Fresh settings: no user, so the main window does not connect by itself.
             PrivatePersonalSettings.CreatePathToSettingsFile();
             Renvirel.Settings.PersonalSettings.DropSettings();

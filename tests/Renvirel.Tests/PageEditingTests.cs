@@ -9,9 +9,10 @@ using System.Windows.Forms;
 using CyvaNiaExe::CyvaNia;
 using CyvaNiaExe::Renvirel.Document;
 using CyvaNiaExe::Renvirel.Processing;
+using iTextSharp.text;
+using iTextSharp.text.pdf;
 using Renvirel.Controls;
 using Renvirel.DirectoryStructure;
-using UglyToad.PdfPig;
 using Xunit;
 
 namespace Renvirel.Tests
@@ -47,9 +48,50 @@ namespace Renvirel.Tests
             return Renvirel.Language.LanguageSettings.GetMessageBoxStuctsOfForm(formName)[name].Message;
         }
 
+        /// <summary>
+        /// A one-page PDF of the given size with a line of text.
+        /// </summary>
+        private static string NewPdf(Rectangle size)
+        {
+            string pdf = Path.Combine(Installed.NewFolder(), "attachment.pdf");
+            using (FileStream stream = new FileStream(pdf, FileMode.Create))
+            {
+                Document document = new Document(size);
+                PdfWriter.GetInstance(document, stream);
+                document.Open();
+                document.Add(new Paragraph("Arajanlat"));
+                document.Close();
+            }
+            return pdf;
+        }
+
+        /// <summary>
+        /// Puts the PDFs in the attachments window's list, as its add button does, and applies.
+        /// </summary>
+        private static void ApplyAttachments(params string[] pdfs)
+        {
+            Form attachmentsForm = new AttachmentsForm();
+            attachmentsForm.Show(CommonObjects.UiForm);
+            var attachments = (System.ComponentModel.BindingList<IAttachable>)Field(attachmentsForm, "attachments");
+            foreach (string pdf in pdfs)
+                attachments.Add(new FutureAttachment(pdf, attachments.Count + 1));
+            Click(attachmentsForm, "button_apply_Click");
+            CyvaNiaJobTests.WaitFor(() => attachmentsForm.IsDisposed);
+        }
+
+        private static Form NewAddressPageForm(params string[] lines)
+        {
+            Form addressForm = new AddAddressPageForm();
+            addressForm.Show(CommonObjects.UiForm);
+            TextBox[] lineBoxes = (TextBox[])Field(addressForm, "lineBoxes");
+            for (int i = 0; i < lines.Length; i++)
+                lineBoxes[i].Text = lines[i];
+            return addressForm;
+        }
+
         private static string TextOfPage(string pdf, int page)
         {
-            using (PdfDocument document = PdfDocument.Open(pdf))
+            using (UglyToad.PdfPig.PdfDocument document = UglyToad.PdfPig.PdfDocument.Open(pdf))
                 return string.Join(" ", document.GetPage(page).GetWords().Select(w => w.Text));
         }
 
@@ -66,10 +108,79 @@ namespace Renvirel.Tests
                 Click(letterForm, "button_overWrite_Click");
                 CyvaNiaJobTests.WaitFor(() => answerer.Messages.Any());
 
-                Assert.True(answerer.Messages.SequenceEqual(new[] { Message("LetterForm", "modifying_finished") }), string.Join("\n", answerer.Messages));
+                Assert.Equal(new[] { Message("LetterForm", "modifying_finished") }, answerer.Messages);
             }
             Assert.Equal(NewRecipient, CommonObjects.AddressPages.Single().MainAddressBox.GetAddressLines());
             Assert.Contains("Nagy Peter Debrecen Piac utca 5. 4024", TextOfPage(LocalStructure.PathToOutputPdf, 1));
+        }
+    
+        [Fact]
+        public void AnAttachmentIsMergedAfterTheLetter()
+        {
+            using (MessageBoxAnswerer answerer = new MessageBoxAnswerer())
+            {
+                ApplyAttachments(NewPdf(PageSize.A4));
+
+                Assert.Equal(new[] { Message("AttachmentsForm", "attachments_modifying_finished") }, answerer.Messages);
+            }
+            Assert.Equal(SourcePdfFileType.Attachment, CommonObjects.SourcePdfFiles.Last().SourceType);
+            Assert.Equal(3, CommonObjects.Consignments.Single().PageCount);
+            Assert.Contains("Arajanlat", TextOfPage(LocalStructure.PathToOutputPdf, 3));
+        }
+
+        [Fact]
+        public void OnlyA4PagesAreAttached()
+        {
+            using (MessageBoxAnswerer answerer = new MessageBoxAnswerer())
+            {
+                string letterSize = NewPdf(PageSize.Letter);
+                ApplyAttachments(NewPdf(PageSize.A4), letterSize);
+
+                Assert.Equal(new[] { string.Format(Message("AttachmentsForm", "only_a4_portrait"), 1, letterSize) }, answerer.Messages);
+            }
+            Assert.Single(CommonObjects.SourcePdfFiles);
+            Assert.Equal(2, CommonObjects.ConsignmentPages.Count);
+        }
+
+        [Fact]
+        public void AnAddressPageIsInsertedFirstAndItsAddressIsOfferedAgain()
+        {
+            File.Delete(LocalStructure.GetPathToRecipientAddressRepoFile());
+            string[] recipient = { "Szabo Anna", "Budapest", "Kossuth ter 2.", "1011" };
+            using (MessageBoxAnswerer answerer = new MessageBoxAnswerer())
+            {
+                Form addressForm = NewAddressPageForm(recipient);
+                Click(addressForm, "button_add_Click");
+                CyvaNiaJobTests.WaitFor(() => addressForm.DialogResult == DialogResult.OK);
+
+                Assert.Empty(answerer.Messages);
+            }
+            Assert.Equal(SourcePdfFileType.DifferentAddressPage, CommonObjects.SourcePdfFiles[0].SourceType);
+            Assert.Equal(3, CommonObjects.ConsignmentPages.Count);
+            Assert.Equal(1, CommonObjects.AddressPages.Single().PageNumber);
+            Assert.Equal(recipient, CommonObjects.AddressPages[0].MainAddressBox.GetAddressLines());
+
+            // The address book offers the address again; choosing it fills the lines.
+            Form nextForm = NewAddressPageForm();
+            ((TextBox)Field(nextForm, "textBox_search")).Text = "szabo kossuth";
+            ListBox found = (ListBox)Field(nextForm, "listBox_addresses");
+            Assert.Equal(new object[] { "Szabo Anna, Budapest, Kossuth ter 2., 1011" }, found.Items.Cast<object>());
+            found.SelectedIndex = 0;
+            Assert.Equal(recipient, ((TextBox[])Field(nextForm, "lineBoxes")).Take(4).Select(t => t.Text));
+        }
+
+        [Fact]
+        public void AnAddressWithAnEmptyLineMakesNoAddressPage()
+        {
+            using (MessageBoxAnswerer answerer = new MessageBoxAnswerer())
+            {
+                Click(NewAddressPageForm("Szabo Anna", "Budapest", "", "1011"), "button_add_Click");
+                CyvaNiaJobTests.WaitFor(() => answerer.Messages.Any());
+
+                Assert.Equal(new[] { Message("AddAddressPageForm", "address_lines_must_non_empty") }, answerer.Messages);
+            }
+            Assert.False(CommonObjects.IsInsertedDifferentAddressPage);
+            Assert.Single(CommonObjects.SourcePdfFiles);
         }
     }
 }

@@ -20,6 +20,11 @@ namespace Renvirel.ExceptionManager
         private TextBox textBox_details;
         private Button button_close;
 
+        /// <summary>
+        /// Sends the exception log to the service; set by the program that can reach it.
+        /// </summary>
+        public static Action UploadExceptionLog;
+
         public ExceptionHandlerForm()
         {
             InitializeComponent();
@@ -62,17 +67,7 @@ namespace Renvirel.ExceptionManager
 
         private void HandleUnhandledException(Exception ex)
         {
-            try
-            {
-                Directory.CreateDirectory(LocalStructure.AppDataRoot);
-                ExceptionHandler.WriteUnhandledExceptionToLog(ex);
-            }
-            catch (Exception logException)
-            {
-                // Without a log (e.g. no registry settings yet) the exception is still shown.
-                Console.Error.WriteLine("The exception log could not be written: " + logException.Message);
-            }
-            Console.Error.WriteLine(ex);
+            WriteAndUploadExceptionLog(ex);
 
             try
             {
@@ -87,6 +82,38 @@ namespace Renvirel.ExceptionManager
             this.textBox_details.Text = (ex.GetType() + ": " + ex.Message + Environment.NewLine + ex.StackTrace).Replace("\n", Environment.NewLine);
             this.ShowDialog();
             Environment.Exit(-1);
+        }
+
+        /// <summary>
+        /// Writes the exception to the exception log and sends the log when it can.
+        /// </summary>
+        private void WriteAndUploadExceptionLog(Exception ex)
+        {
+            try
+            {
+                Directory.CreateDirectory(LocalStructure.AppDataRoot);
+                ExceptionHandler.WriteUnhandledExceptionToLog(ex);
+            }
+            catch (Exception logException)
+            {
+                // Without a log (e.g. no registry settings yet) the exception is still shown.
+                Console.Error.WriteLine("The exception log could not be written: " + logException.Message);
+            }
+            Console.Error.WriteLine(ex);
+
+            if (UploadExceptionLog != null)
+            {
+                try
+                {
+                    // A sent log is not kept; one that could not be sent goes with the next one.
+                    UploadExceptionLog();
+                    ExceptionLogWriter.RemoveExceptionlogFile();
+                }
+                catch (Exception uploadException)
+                {
+                    Console.Error.WriteLine("The exception log could not be uploaded: " + uploadException.Message);
+                }
+            }
         }
     }
 }

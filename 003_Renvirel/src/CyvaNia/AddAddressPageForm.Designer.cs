@@ -66,23 +66,23 @@ namespace CyvaNia
             // 
             // radioButton_3Line
             // 
-            this.radioButton_3Line.AutoSize = true;
             this.radioButton_3Line.Location = new System.Drawing.Point(130, 40);
             this.radioButton_3Line.Name = "radioButton_3Line";
+            this.radioButton_3Line.Size = new System.Drawing.Size(55, 20);
             this.radioButton_3Line.Text = "3";
             // 
             // radioButton_4Line
             // 
-            this.radioButton_4Line.AutoSize = true;
             this.radioButton_4Line.Location = new System.Drawing.Point(190, 40);
             this.radioButton_4Line.Name = "radioButton_4Line";
+            this.radioButton_4Line.Size = new System.Drawing.Size(55, 20);
             this.radioButton_4Line.Text = "4";
             // 
             // radioButton_5Line
             // 
-            this.radioButton_5Line.AutoSize = true;
             this.radioButton_5Line.Location = new System.Drawing.Point(250, 40);
             this.radioButton_5Line.Name = "radioButton_5Line";
+            this.radioButton_5Line.Size = new System.Drawing.Size(55, 20);
             this.radioButton_5Line.Text = "5";
             // 
             // label1

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using Renvirel;
+using Renvirel.DirectoryStructure;
 using Renvirel.Language;
 using Renvirel.Net;
 using Renvirel.Processing;
@@ -161,9 +162,9 @@ namespace CyvaNia {
         /// </summary>
         private void SetWebDavRemotePathes() {
             if (SystemInformationManager.IsProductionEnvironment) {
-                WebDavClient.UrlExceptionlogs = "https://printservice.example/dav/public/exceptions";
+                WebDavClient.UrlExceptionlogs = RemoteStructure.ProductionServerUrl + "/dav/public/exceptions";
             } else {
-                WebDavClient.UrlExceptionlogs = "https://test.printservice.example/dav/public/exceptions";
+                WebDavClient.UrlExceptionlogs = RemoteStructure.TestingServerUrl + "/dav/public/exceptions";
             }
 
             // The "queue" and "pricelist" keys must be present on every successful response, or

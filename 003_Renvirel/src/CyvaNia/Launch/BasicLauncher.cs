@@ -32,6 +32,7 @@ namespace CyvaNia.Launch
             {
                 AppDomain.CurrentDomain.UnhandledException += new UnhandledExceptionEventHandler(errorHandlerForm.CurrentDomain_UnhandledException);
                 Application.ThreadException += new ThreadExceptionEventHandler(errorHandlerForm.UnhandledThreadExceptionHandler);
+                ExceptionHandlerForm.UploadExceptionLog = WebDavClient.UploadExceptionLog;
             }
 
             RegistrySettings.LoadRegistrySettings();
