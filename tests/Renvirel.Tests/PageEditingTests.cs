@@ -51,13 +51,15 @@ namespace Renvirel.Tests
         /// <summary>
         /// A one-page PDF of the given size with a line of text.
         /// </summary>
-        private static string NewPdf(Rectangle size)
+        private static string NewPdf(Rectangle size, string password = null)
         {
             string pdf = Path.Combine(Installed.NewFolder(), "attachment.pdf");
             using (FileStream stream = new FileStream(pdf, FileMode.Create))
             {
                 Document document = new Document(size);
-                PdfWriter.GetInstance(document, stream);
+                PdfWriter writer = PdfWriter.GetInstance(document, stream);
+                if (password != null)
+                    writer.SetEncryption(System.Text.Encoding.Default.GetBytes(password), System.Text.Encoding.Default.GetBytes("owner"), PdfWriter.AllowPrinting, PdfWriter.STANDARD_ENCRYPTION_128);
                 document.Open();
                 document.Add(new Paragraph("Arajanlat"));
                 document.Close();
@@ -70,11 +72,22 @@ namespace Renvirel.Tests
         /// </summary>
         private static void ApplyAttachments(params string[] pdfs)
         {
+            ApplyAttachments(pdfs.Select(pdf => new SourcePdfFile(pdf, SourcePdfFileType.Attachment)).ToArray());
+        }
+
+        private static void ApplyAttachments(SourcePdfFile[] pdfs, string moveUp = null)
+        {
             Form attachmentsForm = new AttachmentsForm();
             attachmentsForm.Show(CommonObjects.UiForm);
             var attachments = (System.ComponentModel.BindingList<IAttachable>)Field(attachmentsForm, "attachments");
-            foreach (string pdf in pdfs)
+            foreach (SourcePdfFile pdf in pdfs)
                 attachments.Add(new FutureAttachment(pdf, attachments.Count + 1));
+            ListBox list = (ListBox)Field(attachmentsForm, "listBox_attachments");
+            if (moveUp != null)
+            {
+                list.SelectedIndex = attachments.ToList().FindIndex(a => a.FileName == moveUp);
+                Click(attachmentsForm, "button_moveUp_Click");
+            }
             Click(attachmentsForm, "button_apply_Click");
             CyvaNiaJobTests.WaitFor(() => attachmentsForm.IsDisposed);
         }
@@ -124,6 +137,23 @@ namespace Renvirel.Tests
             Assert.Equal(SourcePdfFileType.Attachment, CommonObjects.SourcePdfFiles.Last().SourceType);
             Assert.Equal(3, CommonObjects.Consignments.Single().PageCount);
             Assert.Contains("Arajanlat", TextOfPage(LocalStructure.PathToOutputPdf, 3));
+        }
+
+        [Fact]
+        public void APasswordProtectedAttachmentIsMergedAlsoAfterBeingMoved()
+        {
+            string locked = NewPdf(PageSize.A4, "jelszo");
+            Assert.True(CyvaNiaExe::Renvirel.Processing.PdfManager.IsPasswordProtected(locked));
+            // As the add button keeps it once the password was given.
+            SourcePdfFile lockedFile = new SourcePdfFile(locked, SourcePdfFileType.Attachment, 1) { ReadPassword = "jelszo" };
+            using (MessageBoxAnswerer answerer = new MessageBoxAnswerer())
+            {
+                ApplyAttachments(new[] { new SourcePdfFile(NewPdf(PageSize.A4), SourcePdfFileType.Attachment), lockedFile }, locked);
+
+                Assert.Contains(Message("AttachmentsForm", "attachments_modifying_finished"), answerer.Messages);
+            }
+            Assert.Equal(locked, CommonObjects.SourcePdfFiles[1].FileName);
+            Assert.Equal(4, CommonObjects.ConsignmentPages.Count);
         }
 
         [Fact]

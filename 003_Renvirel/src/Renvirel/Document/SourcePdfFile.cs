@@ -87,12 +87,12 @@ namespace Renvirel.Document
 		}
 
 		/// <summary>
-		/// The copy keeps the page range but drops the read password and the overwritten sender
+		/// The copy keeps the page range and the read password but drops the overwritten sender
 		/// addresses.
 		/// </summary>
 		public object Clone()
 		{
-			return new SourcePdfFile(FileName, SourceType, StartPage, LastPage);
+			return new SourcePdfFile(FileName, SourceType, StartPage, LastPage) { ReadPassword = readPassword };
 		}
 
 		public override string ToString()
