@@ -77,7 +77,8 @@ namespace CyvaNia
                 radioButton_4Line.Checked = true;
             }
             lineDescription.ClearAddressLines();
-            for (int i = 0; i < Math.Min(lines.Count, AddressLines.Count); i++)
+            int shownLineCount = Math.Min(lines.Count, AddressLines.Count);
+            for (int i = 0; i < shownLineCount; i++)
             {
                 lineBoxes[i].Text = lines[i];
             }

@@ -161,11 +161,7 @@ namespace CyvaNia {
         /// Sets both WebDav paths for exceptions and consignments and the pricelist.
         /// </summary>
         private void SetWebDavRemotePathes() {
-            if (SystemInformationManager.IsProductionEnvironment) {
-                WebDavClient.UrlExceptionlogs = RemoteStructure.ProductionServerUrl + "/dav/public/exceptions";
-            } else {
-                WebDavClient.UrlExceptionlogs = RemoteStructure.TestingServerUrl + "/dav/public/exceptions";
-            }
+            WebDavClient.UrlExceptionlogs = RemoteStructure.CurrentEnvironmentServerUrl + "/dav/public/exceptions";
 
             // The "queue" and "pricelist" keys must be present on every successful response, or
             // the indexer throws.
