@@ -151,6 +151,29 @@ namespace Renvirel.Tests
         }
 
         [Fact]
+        public void CallsFromAWindowsThreadDoNotStall()
+        {
+            // The program's client called from a window's timer, as the main window's checks call it;
+            // a stalled call waits for the send timeout, shortened here from a minute.
+            CyvaNiaExe::CyvaNia.VpServiceProduction.VpPortClient client = new CyvaNiaExe::CyvaNia.VpServiceProduction.VpPortClient();
+            client.InnerChannel.OperationTimeout = TimeSpan.FromSeconds(5);
+            Form window = new Form();
+            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 20 };
+            int calls = 0;
+            Exception failure = null;
+            timer.Tick += (sender, e) =>
+            {
+                try { client.getValidDateTime(); }
+                catch (Exception ex) { failure = ex; }
+                if (failure != null || ++calls == 100) { timer.Stop(); window.Close(); }
+            };
+            timer.Start();
+            Application.Run(window);
+
+            Assert.Null(failure);
+        }
+
+        [Fact]
         public void TheErrorsOfTheOrderKeepSendOff()
         {
             using (new MessageBoxAnswerer())
