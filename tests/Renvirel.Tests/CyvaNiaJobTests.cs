@@ -56,8 +56,13 @@ namespace Renvirel.Tests
 
         internal static UserInterfaceForm PrintSample()
         {
+            return Print(Path.Combine(Installed.RepositoryRoot, "003_Renvirel", "samples", "letter.ps"));
+        }
+
+        internal static UserInterfaceForm Print(string postScript)
+        {
             NewJob();
-            using (StreamReader job = new StreamReader(Path.Combine(Installed.RepositoryRoot, "003_Renvirel", "samples", "letter.ps")))
+            using (StreamReader job = new StreamReader(postScript))
             {
                 Console.SetIn(job);
                 BasicLauncher launcher = new PrintLaucher(true, null);

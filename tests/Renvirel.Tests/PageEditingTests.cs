@@ -171,6 +171,25 @@ namespace Renvirel.Tests
         }
 
         [Fact]
+        public void TheSavedSenderOnEveryAddressPageIsValidAndKeptThroughAnAttachment()
+        {
+            // The sample letter without its sender.
+            string job = Path.Combine(Installed.NewFolder(), "letter.ps");
+            File.WriteAllLines(job, File.ReadAllLines(Path.Combine(Installed.RepositoryRoot, "003_Renvirel", "samples", "letter.ps")).Where(line => !line.StartsWith("50 7")));
+            UserInterfaceForm letter = CyvaNiaJobTests.Print(job);
+            string wrongAddress = string.Format(Renvirel.Language.LanguageSettings.GetSimpleTextValueOfGenerallyForm("wrong_address_at_page"), 1);
+            Assert.Contains(wrongAddress, CommonObjects.Errors);
+
+            Click(letter, "button_insertSenderAddress_Click");
+
+            Assert.DoesNotContain(wrongAddress, CommonObjects.Errors);
+            Assert.DoesNotContain(Renvirel.Language.LanguageSettings.GetSimpleTextValueOfGenerallyForm("dont_given_sender_address"), CommonObjects.Errors);
+            using (new MessageBoxAnswerer())
+                ApplyAttachments(NewPdf(PageSize.A4));
+            Assert.Contains("Minta Kft. Szeged Kossuth Lajos utca 1. 6720", TextOfPage(LocalStructure.PathToOutputPdf, 1));
+        }
+
+        [Fact]
         public void AnAddressPageIsInsertedFirstAndItsAddressIsOfferedAgain()
         {
             File.Delete(LocalStructure.GetPathToRecipientAddressRepoFile());

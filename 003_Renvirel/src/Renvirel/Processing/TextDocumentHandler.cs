@@ -498,6 +498,7 @@ namespace Renvirel.Processing
                 }
 
                 page.ReturnAddressBox.TopMostContent = concatenated;
+                page.ReturnAddressBox.IsOverLayed = true;
 
                 AddReturnAddress(destPdfPath, page.PageNumber, addressLines);
             }
