@@ -418,6 +418,7 @@ namespace CyvaNia
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "UserInterfaceForm";
             this.Shown += new System.EventHandler(this.UserInterfaceForm_Shown);
+            this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.UserInterfaceForm_FormClosed);
             ((System.ComponentModel.ISupportInitialize)(this.pictureBox_preview)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.trackBar_pages)).EndInit();
             this.groupBox_page.ResumeLayout(false);

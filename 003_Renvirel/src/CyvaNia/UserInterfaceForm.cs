@@ -55,6 +55,15 @@ namespace CyvaNia
                 SetStateAndSendButtonByVerifyConsignments();
         }
 
+        /// <summary>
+        /// Closing the main window ends the program: the hidden loading or browsing form under it
+        /// would keep it running, and closing the loading form would report a cancelled processing.
+        /// </summary>
+        private void UserInterfaceForm_FormClosed(object sender, FormClosedEventArgs e)
+        {
+            Environment.Exit(0);
+        }
+
         #region Connection and settings
 
         private void button_connect_Click(object sender, EventArgs e)
