@@ -181,8 +181,8 @@ namespace CyvaNia
                 return;
             PdfFile pdf = File.Exists(TextDocumentHandler.GetPathToPdfFile(PdfFile.Consignment)) ? PdfFile.Consignment : PdfFile.Input;
             ConsignmentHandler.AddReturnAddresses(pdf, PrivatePersonalSettings.Addresses[(string)comboBox_senderAddress.SelectedItem]);
-            // The senders are overlaid now, so the pages are recognised again with them and a
-            // later rebuild writes them again.
+            // AddReturnAddresses marks the senders as overlaid: the pages are recognised again
+            // with them, and every later rebuild writes them again.
             ConsignmentHandler.RebuildAndRecognizeConsignment();
             DisplayPageByConclusion(trackBar_pages.Value - 1);
             CalculateTotalCost();
