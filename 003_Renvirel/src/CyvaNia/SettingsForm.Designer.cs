@@ -170,6 +170,7 @@ namespace CyvaNia
             this.textBox_addressLines.Name = "textBox_addressLines";
             this.textBox_addressLines.Size = new System.Drawing.Size(240, 150);
             this.textBox_addressLines.Multiline = true;
+            this.textBox_addressLines.AcceptsReturn = true;
             // 
             // button_addAddress
             // 
