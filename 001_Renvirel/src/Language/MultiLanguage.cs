@@ -30,6 +30,10 @@ namespace Renvirel.Language
 
         public static DialogResult ShowMessageBox(Form form, string msbName, MessageBoxButtons button, MessageBoxIcon icon, params object[] arguments)
         {
+            // A worker thread's box is shown on the form's thread: under Mono, windows drawn on two
+            // threads at once corrupt libgdiplus' shared text state (Pango) and crash the program.
+            if (form.InvokeRequired)
+                return (DialogResult)form.Invoke(new Func<DialogResult>(() => ShowMessageBox(form, msbName, button, icon, arguments)));
             return ShowMessageBox(form.Name, msbName, button, icon, arguments);
         }
     }

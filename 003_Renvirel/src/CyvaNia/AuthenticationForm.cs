@@ -87,7 +87,8 @@ namespace CyvaNia {
                                                                                 PrivatePersonalSettings.
                                                                                     ApplicationID);
             } catch(NoInternetConnection) {
-                Validity.HandleNoInternetConnection();
+                // Its message box is shown on the form's thread, as MultiLanguage.ShowMessageBox does.
+                Invoke((MethodInvoker)Validity.HandleNoInternetConnection);
             } catch(WebServiceSecurityNegotationException) {
                 ShowMessageBox("auth_ssl_security_problem", MessageBoxButtons.OK, MessageBoxIcon.Error);
             } catch(RenvirelException) {
@@ -106,7 +107,7 @@ namespace CyvaNia {
                                                                              PrivatePersonalSettings.Hash,
                                                                              PrivatePersonalSettings.ApplicationID);
             } catch (NoInternetConnection) {
-                Validity.HandleNoInternetConnection();
+                Invoke((MethodInvoker)Validity.HandleNoInternetConnection);
             } catch(WebServiceSecurityNegotationException) {
                 ShowMessageBox("auth_ssl_security_problem", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
