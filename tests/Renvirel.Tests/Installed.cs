@@ -56,9 +56,12 @@ namespace Renvirel.Tests
                 return;
             string data = ServerData = NewFolder();
             CopyFolder(Path.Combine(RepositoryRoot, "stubs", "StandInServer", "data"), data);
-            server = Process.Start(new ProcessStartInfo("mono", "\"" + Path.Combine(RepositoryRoot, "stubs", "StandInServer", "bin", "Release", "net48", "StandInServer.exe") + "\" \"" + data + "\"")
+            // A shell runs the server and stops it once its input closes: when the tests stop it,
+            // and also when the test host ends without doing so (a crash).
+            server = Process.Start(new ProcessStartInfo("/bin/sh", "-c 'mono \"$0\" \"$1\" & read line; kill $!; wait' \"" + Path.Combine(RepositoryRoot, "stubs", "StandInServer", "bin", "Release", "net48", "StandInServer.exe") + "\" \"" + data + "\"")
             {
                 UseShellExecute = false,
+                RedirectStandardInput = true,
                 RedirectStandardOutput = true
             });
             server.BeginOutputReadLine();
@@ -81,7 +84,7 @@ namespace Renvirel.Tests
         {
             if (server != null && !server.HasExited)
             {
-                server.Kill();
+                server.StandardInput.Close();
                 server.WaitForExit();
             }
         }
