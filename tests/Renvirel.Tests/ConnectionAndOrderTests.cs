@@ -127,6 +127,8 @@ namespace Renvirel.Tests
         [Fact]
         public void AServerThatDoesNotAnswerIsReportedAsNoConnection()
         {
+            // Connected first, as a user whose service then goes away.
+            Connect("titok");
             // The web service client of the job, pointed at a port where nothing listens.
             WebServiceClient connected = CommonObjects.VpSOAPClient;
             CyvaNiaExe::CyvaNia.VpServiceProduction.VpPortClient client = new CyvaNiaExe::CyvaNia.VpServiceProduction.VpPortClient();

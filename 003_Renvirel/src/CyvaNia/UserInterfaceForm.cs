@@ -78,16 +78,18 @@ namespace CyvaNia
 
         internal void Connect(bool isQuiet, AuthenticationKind authKind, string password)
         {
-            // A new attempt may find the connection that an earlier one missed.
+            // A new attempt may find the connection that an earlier one missed, and is authenticated
+            // only when it succeeds.
             CommonObjects.HasInternetConnection = true;
+            CommonObjects.IsAuthenticated = false;
             RunAuthentication(new AuthenticationForm(isQuiet, authKind, LoginName, password), this);
 
             if (CommonObjects.IsAuthenticated)
             {
                 PriceListSettings.LoadSettings();
                 CalculateTotalCost();
-                SetStateAndSendButtonByVerifyConsignments();
             }
+            SetStateAndSendButtonByVerifyConsignments();
         }
 
         /// <summary>
