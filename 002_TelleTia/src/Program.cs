@@ -31,7 +31,8 @@ namespace TelleTia
         }
         else
         {
-          var versionInfo = FileVersionInfo.GetVersionInfo(UpdateProcess.PrinterApplicationName + ".exe");
+          // The printer program lies beside this one, whatever the working directory is.
+          var versionInfo = FileVersionInfo.GetVersionInfo(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, UpdateProcess.PrinterApplicationName + ".exe"));
           currentVersion = new Version(versionInfo.ProductVersion);
           Application.Run(new UpdaterForm(currentVersion));
         }

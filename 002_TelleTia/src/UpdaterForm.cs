@@ -47,10 +47,11 @@ namespace TelleTia
             LanguageSettings.ApplySettingsOnTheForm(this);
 
             this.notifyIconBallon.Visible = true;
-            // A new container replaces the one InitializeComponent filled, so Dispose only
-            // disposes this new container, not the notify icon and timer registered in the old
-            // one.
+            // A new container replaces the one InitializeComponent filled; the notify icon and
+            // timer registered in the old one move into it, so Dispose disposes them too.
             this.components = new System.ComponentModel.Container();
+            this.components.Add(this.notifyIconBallon);
+            this.components.Add(this.timer_checkUpdates);
             this.contextMenu_Updater = new System.Windows.Forms.ContextMenu();
             this.menuItem_close = new System.Windows.Forms.MenuItem();
             this.menuItem_display = new System.Windows.Forms.MenuItem();
@@ -96,13 +97,51 @@ namespace TelleTia
 
         private void CheckUpdates()
         {
+            List<string> features = new List<string> { };
+            List<string> bugfixes = new List<string> { };
+
             try
             {
-                // On a WebException the dictionary, labels, button and icons keep the values of
-                // the last successful check.
+                // On a WebException, or a description that is not well-formed XML, the labels,
+                // button and icons keep the values of the last successful check.
                 this.reqUpdates = UpdateProcess.GetRequireUpdateList(this.currentVersion, this.registryVersionType);
+
+                // The temporary update folder is rebuilt on every check, so descriptions from an
+                // earlier check never stay beside the current ones.
+                if (UpdateProcess.ExistsTmpUpdateDir())
+                {
+                    UpdateProcess.DeleteTmpUpdateDir();
+                }
+
+                UpdateProcess.CreateTmpUpdateDir();
+
+                foreach (Version version in this.reqUpdates.Keys)
+                {
+                    String temporaryUpdatePath = UpdateProcess.DownloadUpdateDescriptionAndGetPath(version, this.reqUpdates[version].ToString().ToLower());
+
+                    XmlDocument xdoc = new XmlDocument();
+                    // With no resolver, Load does not fetch external DTDs or entities named in the
+                    // downloaded description.
+                    xdoc.XmlResolver = null;
+
+                    xdoc.Load(temporaryUpdatePath);
+
+                    XmlNodeList xnList = xdoc.DocumentElement.SelectNodes("features/feature");
+
+                    foreach (XmlElement xn in xnList)
+                    {
+                        features.Add(String.Concat(xn.InnerText, " (", version.ToString(), ")"));
+                    }
+
+                    xnList = xdoc.DocumentElement.SelectNodes("bugfixes/bugfix");
+
+                    foreach (XmlElement xn in xnList)
+                    {
+                        bugfixes.Add(String.Concat(xn.InnerText, " (", version.ToString(), ")"));
+                    }
+                }
             }
-            catch (WebException exception)
+            catch (Exception exception) when (exception is WebException || exception is XmlException)
             {
                 this.ShowBalloonTip
                     (
@@ -114,44 +153,6 @@ namespace TelleTia
                 ExceptionHandler.WriteHandledExceptionToLog(exception, "CheckUpdates -> GetRequireUpdateList");
 
                 return;
-            }
-            
-            // The temporary update folder is rebuilt on every check, so descriptions from an
-            // earlier check never stay beside the current ones.
-            if (UpdateProcess.ExistsTmpUpdateDir())
-            {
-                UpdateProcess.DeleteTmpUpdateDir();
-            }
-
-            UpdateProcess.CreateTmpUpdateDir();
-
-            List<string> features = new List<string> { };
-            List<string> bugfixes = new List<string> { };
-
-            foreach (Version version in this.reqUpdates.Keys)
-            {
-                String temporaryUpdatePath = UpdateProcess.DownloadUpdateDescriptionAndGetPath(version, this.reqUpdates[version].ToString().ToLower());
-
-                XmlDocument xdoc = new XmlDocument();
-                // With no resolver, Load does not fetch external DTDs or entities named in the
-                // downloaded description.
-                xdoc.XmlResolver = null;
-
-                xdoc.Load(temporaryUpdatePath);
-
-                XmlNodeList xnList = xdoc.DocumentElement.SelectNodes("features/feature");
-
-                foreach (XmlElement xn in xnList)
-                {
-                    features.Add(String.Concat(xn.InnerText, " (", version.ToString(), ")"));
-                }
-
-                xnList = xdoc.DocumentElement.SelectNodes("bugfixes/bugfix");
-
-                foreach (XmlElement xn in xnList)
-                {
-                    bugfixes.Add(String.Concat(xn.InnerText, " (", version.ToString(), ")"));
-                }
             }
 
             // With no pending versions the description box and the available-version label keep
@@ -315,18 +316,18 @@ namespace TelleTia
                 notifyIconBallon.Visible = false;
                 notifyIconBallon.Dispose();
 
-                // The relative names resolve against the current working directory. The copy goes
-                // to the temporary update folder, so the new process can replace the files of the
-                // installed folder.
+                // The files are copied from this program's own folder, whatever the working
+                // directory is. The copy goes to the temporary update folder, so the new process
+                // can replace the files of the installed folder.
                 File.Copy
                     (
-                        "TelleTia.exe", 
+                        Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "TelleTia.exe"), 
                         LocalStructure.Temp + "\\" + rootDirectory + "\\update\\" + "TelleTia.exe", 
                         true
                     );
                 File.Copy
                     (
-                        "Renvirel.dll", 
+                        Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Renvirel.dll"), 
                         LocalStructure.Temp + "\\" + rootDirectory + "\\update\\" + "Renvirel.dll", 
                         true
                     );

@@ -3,7 +3,10 @@ extern alias CyvaNiaExe;
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Globalization;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
@@ -36,6 +39,11 @@ namespace Renvirel.Tests
         }
 
         /// <summary>
+        /// While set, the boxes are answered with their cancel button ("Nem"), as a user declining.
+        /// </summary>
+        public static bool Declines;
+
+        /// <summary>
         /// Keeps the texts answered from now on.
         /// </summary>
         public MessageBoxAnswerer()
@@ -52,7 +60,7 @@ namespace Renvirel.Tests
                 {
                     lock (answered)
                         answered.Add(((Label)typeof(AssistantForm).GetField("label_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(box)).Text);
-                    ((Button)box.AcceptButton).PerformClick();
+                    ((Button)(Declines ? box.CancelButton : box.AcceptButton)).PerformClick();
                 });
             }
         }
@@ -124,6 +132,17 @@ namespace Renvirel.Tests
             Assert.NotEqual(new string('a', 64), PrivatePersonalSettings.Hash);
         }
 
+        /// <summary>
+        /// Points the web service client of the job at another address.
+        /// </summary>
+        private static void PointClientAt(string url)
+        {
+            CyvaNiaExe::CyvaNia.VpServiceProduction.VpPortClient client = new CyvaNiaExe::CyvaNia.VpServiceProduction.VpPortClient();
+            client.Endpoint.Address = new System.ServiceModel.EndpointAddress(url);
+            CommonObjects.VpSOAPClient = new WebServiceClientProduction();
+            typeof(WebServiceClientProduction).GetField("vpc", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(CommonObjects.VpSOAPClient, client);
+        }
+
         [Fact]
         public void AServerThatDoesNotAnswerIsReportedAsNoConnection()
         {
@@ -131,10 +150,7 @@ namespace Renvirel.Tests
             Connect("titok");
             // The web service client of the job, pointed at a port where nothing listens.
             WebServiceClient connected = CommonObjects.VpSOAPClient;
-            CyvaNiaExe::CyvaNia.VpServiceProduction.VpPortClient client = new CyvaNiaExe::CyvaNia.VpServiceProduction.VpPortClient();
-            client.Endpoint.Address = new System.ServiceModel.EndpointAddress("http://127.0.0.1:9/VpService");
-            CommonObjects.VpSOAPClient = new WebServiceClientProduction();
-            typeof(WebServiceClientProduction).GetField("vpc", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(CommonObjects.VpSOAPClient, client);
+            PointClientAt("http://127.0.0.1:9/VpService");
             try
             {
                 using (MessageBoxAnswerer answerer = new MessageBoxAnswerer())
@@ -145,10 +161,73 @@ namespace Renvirel.Tests
                 }
                 Assert.False(CommonObjects.HasInternetConnection);
                 Assert.False(CommonObjects.IsAuthenticated);
+
+                // A full authentication (no key stored yet) that finds no service closes its window too.
+                using (new MessageBoxAnswerer())
+                    form.Connect(false, AuthenticationKind.FullAuthentication, "titok");
+                CyvaNiaJobTests.WaitFor(() => !Application.OpenForms.OfType<AuthenticationForm>().Any(f => f.Visible), 10);
             }
             finally
             {
                 CommonObjects.VpSOAPClient = connected;
+            }
+        }
+
+        [Fact]
+        public void AnAuthenticationTheServiceFailsToAnswerIsReported()
+        {
+            // A server that reads each request and closes the connection without answering it.
+            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            new Thread(() =>
+            {
+                try
+                {
+                    while (true)
+                        using (TcpClient connection = listener.AcceptTcpClient())
+                            connection.GetStream().Read(new byte[65536], 0, 65536);
+                }
+                catch (SocketException)
+                {
+                }
+            }) { IsBackground = true }.Start();
+            WebServiceClient connected = CommonObjects.VpSOAPClient;
+            PointClientAt("http://127.0.0.1:" + ((IPEndPoint)listener.LocalEndpoint).Port + "/VpService");
+            try
+            {
+                using (MessageBoxAnswerer answerer = new MessageBoxAnswerer())
+                {
+                    form.Connect(false, AuthenticationKind.Authentication, "titok");
+                    CyvaNiaJobTests.WaitFor(() => answerer.Messages.Contains(Text("AuthenticationForm", "authentication_error")), 10);
+                }
+                Assert.False(CommonObjects.IsAuthenticated);
+            }
+            finally
+            {
+                listener.Stop();
+                CommonObjects.VpSOAPClient = connected;
+            }
+        }
+
+        [Fact]
+        public void ATariffWithDecimalPricesIsReadAlikeUnderAHungarianCulture()
+        {
+            string tariff = Path.Combine(Installed.ServerData, "dav", "pricelist", "tariff.xml");
+            string shipped = File.ReadAllText(tariff);
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            try
+            {
+                File.WriteAllText(tariff, shipped.Replace("<other_page>35</other_page>", "<other_page>35.5</other_page>"));
+                Thread.CurrentThread.CurrentCulture = new CultureInfo("hu-HU");
+                using (new MessageBoxAnswerer())
+                    Connect("titok");
+
+                Assert.Equal(245 + 35.5, CommonObjects.TotalCost);
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+                File.WriteAllText(tariff, shipped);
             }
         }
 

@@ -85,6 +85,46 @@ namespace Renvirel.Tests
             Assert.True(CommonObjects.AddressPages[0].ReturnAddressBox.Data.IsValidAddress);
         }
 
+        /// <summary>
+        /// A copy of the sample print job with its lines changed.
+        /// </summary>
+        private static string SampleWith(Func<string, string> change)
+        {
+            string job = Path.Combine(Installed.NewFolder(), "letter.ps");
+            File.WriteAllText(job, change(File.ReadAllText(Path.Combine(Installed.RepositoryRoot, "003_Renvirel", "samples", "letter.ps"))));
+            return job;
+        }
+
+        [Fact]
+        public void AJobWithMoreGhostscriptErrorTextThanAPipeHoldsReachesTheMainWindow()
+        {
+            // About 120 KB of warnings on Ghostscript's standard error before the pages.
+            Print(SampleWith(ps => ps.Replace("%%EndComments", "%%EndComments\n/e (%stderr) (w) file def 1 1 2000 { pop e (warning: substituting a font for a missing one, page text kept\\n) writestring } for")));
+
+            Assert.Equal(SampleRecipient, CommonObjects.AddressPages.Single().MainAddressBox.GetAddressLines());
+        }
+
+        [Fact]
+        public void AStreetWithoutItsPlaceTypeIsNotAValidAddress()
+        {
+            Print(SampleWith(ps => ps.Replace("(Fo utca 12.)", "(Kossuth Lajos 12.)")));
+
+            Assert.False(CommonObjects.AddressPages.Single().MainAddressBox.Data.IsValidAddress);
+        }
+
+        [Fact]
+        public void AnOldPasswordEntryIsDroppedAndTheSavedSendersKept()
+        {
+            NewJob();
+            string file = LocalStructure.AppDataRoot + @"\privatepersonalsettings.xml";
+            File.WriteAllText(file, File.ReadAllText(file).Replace("</privatepersonalsettings>", "<password>titok</password></privatepersonalsettings>"));
+
+            PrivatePersonalSettings.LoadSettings();
+
+            Assert.Equal(new[] { "Minta Kft." }, PrivatePersonalSettings.Addresses.Keys);
+            Assert.DoesNotContain("<password>", File.ReadAllText(file));
+        }
+
         [Fact]
         public void AnOpenedPdfReachesTheMainWindow()
         {

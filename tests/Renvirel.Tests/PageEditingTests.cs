@@ -2,6 +2,7 @@ extern alias CyvaNiaExe;
 
 using System;
 using System.Collections.Generic;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -49,9 +50,9 @@ namespace Renvirel.Tests
         }
 
         /// <summary>
-        /// A one-page PDF of the given size with a line of text.
+        /// A one-page PDF of the given size with a line of text, or two pages with a second size.
         /// </summary>
-        private static string NewPdf(Rectangle size, string password = null)
+        private static string NewPdf(iTextSharp.text.Rectangle size, string password = null, iTextSharp.text.Rectangle secondPage = null)
         {
             string pdf = Path.Combine(Installed.NewFolder(), "attachment.pdf");
             using (FileStream stream = new FileStream(pdf, FileMode.Create))
@@ -62,6 +63,12 @@ namespace Renvirel.Tests
                     writer.SetEncryption(System.Text.Encoding.Default.GetBytes(password), System.Text.Encoding.Default.GetBytes("owner"), PdfWriter.AllowPrinting, PdfWriter.STANDARD_ENCRYPTION_128);
                 document.Open();
                 document.Add(new Paragraph("Arajanlat"));
+                if (secondPage != null)
+                {
+                    document.SetPageSize(secondPage);
+                    document.NewPage();
+                    document.Add(new Paragraph("Melleklet"));
+                }
                 document.Close();
             }
             return pdf;
@@ -126,6 +133,47 @@ namespace Renvirel.Tests
         }
 
         [Fact]
+        public void TheLetterWindowUndoesACancelledForceDrawsItsBorderAroundItselfAndAsksOnceForAPageType()
+        {
+            Form letterForm = new LetterForm(TextDocumentHandler.GetOriginalSizePreview(1), CommonObjects.ConsignmentPages[0]);
+            letterForm.Show(form);
+            AddressPosition main = (AddressPosition)Field(letterForm, "mainPosition");
+            MouseEventArgs click = new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0);
+            typeof(AddressPosition).GetMethod("addressPositionPanel_ForcedButton_MouseClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(main, new object[] { null, click });
+            typeof(AddressPosition).GetMethod("addressPositionPanel_CancelButton_MouseClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(main, new object[] { null, click });
+            Assert.False(main.IsForced);
+
+            // A paint of only a part of the box, as when another window moved over it.
+            using (Bitmap painted = new Bitmap(main.PictureBox.Width, main.PictureBox.Height))
+            using (Graphics graphics = Graphics.FromImage(painted))
+            {
+                main.PictureBox.GetType().GetMethod("OnPaint", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(main.PictureBox, new object[] { new PaintEventArgs(graphics, new System.Drawing.Rectangle(20, 20, 40, 20)) });
+                Assert.NotEqual(main.PictureBox.BorderColor.ToArgb(), painted.GetPixel(20, 30).ToArgb());
+                Assert.Equal(main.PictureBox.BorderColor.ToArgb(), painted.GetPixel(0, 30).ToArgb());
+            }
+
+            // Declined once, then changed again: one question each time.
+            RadioButton otherPage = (RadioButton)Field(letterForm, "radioButton_otherPage");
+            string[] questions = { Message("LetterForm", "sure_page_addresspage"), Message("LetterForm", "sure_page_not_addresspage") };
+            using (MessageBoxAnswerer answerer = new MessageBoxAnswerer())
+            {
+                MessageBoxAnswerer.Declines = true;
+                try
+                {
+                    otherPage.Checked = true;
+                }
+                finally
+                {
+                    MessageBoxAnswerer.Declines = false;
+                }
+                otherPage.Checked = true;
+
+                Assert.Equal(new[] { questions[1], questions[1] }, answerer.Messages.Where(questions.Contains));
+            }
+            Assert.False(CommonObjects.ConsignmentPages[0].IsAddressPage());
+        }
+
+        [Fact]
         public void AnAttachmentIsMergedAfterTheLetter()
         {
             using (MessageBoxAnswerer answerer = new MessageBoxAnswerer())
@@ -161,10 +209,11 @@ namespace Renvirel.Tests
         {
             using (MessageBoxAnswerer answerer = new MessageBoxAnswerer())
             {
-                string letterSize = NewPdf(PageSize.Letter);
+                // Its first page is A4, its second is not.
+                string letterSize = NewPdf(PageSize.A4, null, PageSize.Letter);
                 ApplyAttachments(NewPdf(PageSize.A4), letterSize);
 
-                Assert.Contains(string.Format(Message("AttachmentsForm", "only_a4_portrait"), 1, letterSize), answerer.Messages);
+                Assert.Contains(string.Format(Message("AttachmentsForm", "only_a4_portrait"), 2, letterSize), answerer.Messages);
             }
             Assert.Single(CommonObjects.SourcePdfFiles);
             Assert.Equal(2, CommonObjects.ConsignmentPages.Count);
@@ -212,6 +261,12 @@ namespace Renvirel.Tests
             Assert.Equal(new object[] { "Szabo Anna, Budapest, Kossuth ter 2., 1011" }, found.Items.Cast<object>());
             found.SelectedIndex = 0;
             Assert.Equal(recipient, ((TextBox[])Field(nextForm, "lineBoxes")).Take(4).Select(t => t.Text));
+
+            // The five-line layout of a highlighted postcode is offered again after the European one.
+            ComboBox addressType = (ComboBox)Field(nextForm, "comboBox_addressType");
+            addressType.SelectedIndex = 3;
+            addressType.SelectedIndex = 2;
+            Assert.True(((RadioButton)Field(nextForm, "radioButton_5Line")).Enabled);
         }
 
         [Fact]

@@ -1,5 +1,7 @@
 using System;
+using System.Globalization;
 using System.IO;
+using System.Threading;
 using Renvirel.Language;
 using Renvirel.Settings;
 using Xunit;
@@ -44,6 +46,65 @@ namespace Renvirel.Tests
             {
                 RegistrySettings.InstallDir = installDir;
                 ApplicationSettings.LoadSettings();
+            }
+        }
+
+        [Fact]
+        public void ApplicationSettingsWithACommentAndDecimalsLoadAlikeUnderAHungarianCulture()
+        {
+            string installDir = RegistrySettings.InstallDir;
+            string folder = Installed.NewFolder();
+            Directory.CreateDirectory(Path.Combine(folder, "config"));
+            string settings = File.ReadAllText(Path.Combine(installDir, "config", "applicationsettings.xml"));
+            File.WriteAllText(Path.Combine(folder, "config", "applicationsettings.xml"), settings
+                .Replace("<parameters>", "<parameters><!-- a note of the administrator -->")
+                .Replace("<difference name=\"diff_x\">2</difference>", "<difference name=\"diff_x\">2.5</difference>"));
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            try
+            {
+                RegistrySettings.InstallDir = folder;
+                Thread.CurrentThread.CurrentCulture = new CultureInfo("hu-HU");
+                ApplicationSettings.LoadSettings();
+
+                Assert.Equal(2.5f, ApplicationSettings.DiffMM_X);
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+                RegistrySettings.InstallDir = installDir;
+                ApplicationSettings.LoadSettings();
+            }
+        }
+
+        [Fact]
+        public void PersonalSettingsAreImportedOnlyWhenValidAndExportedWithoutTheirKeys()
+        {
+            PersonalSettings.CreatePathToSettingsFile();
+            PersonalSettings.DropSettings();
+            string file = Renvirel.DirectoryStructure.LocalStructure.AppDataRoot + @"\personalsettings.xml";
+            string folder = Installed.NewFolder();
+            try
+            {
+                // A file as the default writer makes it, without application id and hash.
+                PersonalSettings.Export(Path.Combine(folder, "exported.xml"));
+                Assert.Contains("<companyid />", File.ReadAllText(Path.Combine(folder, "exported.xml")));
+
+                // The application id that saving keeps is read too.
+                File.WriteAllText(Path.Combine(folder, "withid.xml"), File.ReadAllText(file)
+                    .Replace("<companyid />", "<companyid>4321</companyid>").Replace("</personalsettings>", "<applicationid>abc</applicationid></personalsettings>"));
+                PersonalSettings.Import(Path.Combine(folder, "withid.xml"));
+                Assert.Equal("4321", PersonalSettings.CompanyId);
+
+                // An unusable template, then an unknown entry: the settings file stays as it was.
+                string current = File.ReadAllText(file);
+                File.WriteAllText(Path.Combine(folder, "broken.xml"), current
+                    .Replace("VP-[date]yyyy-MM-dd HH-mm-ss[/date]", "X[date]%[/date]").Replace("</personalsettings>", "<company /></personalsettings>"));
+                Assert.Throws<InvalidXmlNodeException>(() => PersonalSettings.Import(Path.Combine(folder, "broken.xml")));
+                Assert.Equal(current, File.ReadAllText(file));
+            }
+            finally
+            {
+                PersonalSettings.DropSettings();
             }
         }
 

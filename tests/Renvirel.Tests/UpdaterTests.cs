@@ -57,6 +57,23 @@ namespace Renvirel.Tests
             {
                 Directory.Move(updates + ".off", updates);
             }
+
+            // A changelog that is not well-formed is logged the same way.
+            string changelog = Path.Combine(updates, "WiX", "release", "changelogs", "changelog-hu-1.1.0.0.xml");
+            string shipped = File.ReadAllText(changelog);
+            try
+            {
+                File.WriteAllText(changelog, "<changelog><features>");
+                using (UpdaterForm form = new UpdaterForm(new Version("1.0.0.0")))
+                {
+                    Assert.False(Field<Button>(form, "button_update").Enabled);
+                }
+                Assert.Contains("XmlException", File.ReadAllText(ExceptionLogWriter.ExceptionLogFile));
+            }
+            finally
+            {
+                File.WriteAllText(changelog, shipped);
+            }
         }
 
         [Fact]

@@ -18,6 +18,8 @@ namespace Renvirel.Controls
             AssistantForm assistant = new AssistantForm(text, LanguageSettings.GetSimpleTextValueOfGenerallyForm("renvirel_message"), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 
             DialogResult result = assistant.ShowDialog();
+            // A form shown modally is not disposed when it closes.
+            assistant.Dispose();
 
             // Once the modal dialog closes, the last open form is reactivated so that focus
             // returns to it.
@@ -32,6 +34,7 @@ namespace Renvirel.Controls
             AssistantForm assistant = new AssistantForm(text, caption, buttons, icon);
 
             DialogResult result = assistant.ShowDialog();
+            assistant.Dispose();
 
             BringForegroundTopForm();
 

@@ -210,15 +210,16 @@ namespace Renvirel.Language
         }
 
         /// <summary>
-        /// Clears forms before loading, so if the file fails to load the previous texts are gone
-        /// while CurrentLanguage already holds the new name. A missing id attribute on a top-level
-        /// node, or a missing name or text attribute, shows up as NullReferenceException and is
-        /// rethrown as InvalidXmlNodeException.
+        /// Clears forms before loading, so if the file fails to load the previous texts are gone,
+        /// CurrentLanguage already holds the new name and IsLoaded is false. A missing id
+        /// attribute on a top-level node, or a missing name or text attribute, shows up as
+        /// NullReferenceException and is rethrown as InvalidXmlNodeException.
         /// </summary>
         public static void LoadFormTexts(string languageName)
         {
             CurrentLanguage = languageName;
             forms.Clear();
+            IsLoaded = false;
 
             LoadXml(languageName);
             bool avaible = false;

@@ -111,6 +111,8 @@ namespace Renvirel.Language
 			if (this.comboBox_addressType.SelectedIndex == 2)
 			{
 				this.radioButton_3Line.Enabled = true;
+				// Type 2 has a five-line layout too, which type 3 may have disabled.
+				this.radioButton_5Line.Enabled = true;
 			}
 			else if (comboBox_addressType.SelectedIndex == 3)
 			{

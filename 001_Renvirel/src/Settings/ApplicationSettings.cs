@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Xml;
 
 using Renvirel;
@@ -157,7 +158,11 @@ namespace Renvirel.Settings
         public static void LoadSettings()
         {
             XmlDocument xd = new XmlDocument();
-            xd.Load(LocalSettingsFile);
+            // Comments are skipped, so every entry read below is an element.
+            using (XmlReader reader = XmlReader.Create(LocalSettingsFile, new XmlReaderSettings { IgnoreComments = true }))
+            {
+                xd.Load(reader);
+            }
 
             foreach (XmlNode node in xd.DocumentElement.ChildNodes)
             {
@@ -166,10 +171,10 @@ namespace Renvirel.Settings
                     foreach (XmlNode nnd in node.ChildNodes)
                     {
                         // An entry with no name attribute throws NullReferenceException here.
-                        // Numbers are parsed with the current culture.
+                        // Numbers are written with a decimal point, whatever the culture.
                         if (nnd.Attributes["name"].Value == "pdf_resolution")
                         {
-                            PdfResolution = (float)Convert.ToDouble(nnd.InnerText.Trim());
+                            PdfResolution = (float)Convert.ToDouble(nnd.InnerText.Trim(), CultureInfo.InvariantCulture);
                         }
                         else if (nnd.Attributes["name"].Value == "day_limit_hour")
                         {
@@ -178,11 +183,11 @@ namespace Renvirel.Settings
 
                         else if (nnd.Attributes["name"].Value == "line_height_main")
                         {
-                            LineHeight_Main = (float)Convert.ToDouble(nnd.InnerText.Trim());
+                            LineHeight_Main = (float)Convert.ToDouble(nnd.InnerText.Trim(), CultureInfo.InvariantCulture);
                         }
                         else if (nnd.Attributes["name"].Value == "line_height_return")
                         {
-                            LineHeight_Return = (float)Convert.ToDouble(nnd.InnerText.Trim());
+                            LineHeight_Return = (float)Convert.ToDouble(nnd.InnerText.Trim(), CultureInfo.InvariantCulture);
                         }
 
                         else if (nnd.Attributes["name"].Value == "production_server_url")
@@ -198,7 +203,7 @@ namespace Renvirel.Settings
                         else if (nnd.Attributes["name"].Value == "min_valid_address_percentage_for_soft_address_validation")
                         {
                             // This value is not checked after loading; if absent it stays 0.
-                            MinValidAddressPercentageForSoftAddressValidation = Convert.ToDouble(nnd.InnerText.Trim());
+                            MinValidAddressPercentageForSoftAddressValidation = Convert.ToDouble(nnd.InnerText.Trim(), CultureInfo.InvariantCulture);
                         }
                     }
                 }
@@ -234,24 +239,22 @@ namespace Renvirel.Settings
                                         {
                                             foreach (XmlNode nndddd in nnddd.ChildNodes)
                                             {
-                                                // Every child node must carry a name attribute,
-                                                // including comments and whitespace nodes the loader
-                                                // keeps.
+                                                // Every child element must carry a name attribute.
                                                 if (nndddd.Attributes["name"].Value == "lower_left_x")
                                                 {
-                                                    PdfMainAddressBoxMM_Llx = (float)Convert.ToDouble(nndddd.InnerText.Trim());
+                                                    PdfMainAddressBoxMM_Llx = (float)Convert.ToDouble(nndddd.InnerText.Trim(), CultureInfo.InvariantCulture);
                                                 }
                                                 if (nndddd.Attributes["name"].Value == "lower_left_y")
                                                 {
-                                                    PdfMainAddressBoxMM_Lly = (float)Convert.ToDouble(nndddd.InnerText.Trim());
+                                                    PdfMainAddressBoxMM_Lly = (float)Convert.ToDouble(nndddd.InnerText.Trim(), CultureInfo.InvariantCulture);
                                                 }
                                                 if (nndddd.Attributes["name"].Value == "upper_right_x")
                                                 {
-                                                    PdfMainAddressBoxMM_Urx = (float)Convert.ToDouble(nndddd.InnerText.Trim());
+                                                    PdfMainAddressBoxMM_Urx = (float)Convert.ToDouble(nndddd.InnerText.Trim(), CultureInfo.InvariantCulture);
                                                 }
                                                 if (nndddd.Attributes["name"].Value == "upper_right_y")
                                                 {
-                                                    PdfMainAddressBoxMM_Ury = (float)Convert.ToDouble(nndddd.InnerText.Trim());
+                                                    PdfMainAddressBoxMM_Ury = (float)Convert.ToDouble(nndddd.InnerText.Trim(), CultureInfo.InvariantCulture);
                                                 }
                                             }
                                         }
@@ -261,19 +264,19 @@ namespace Renvirel.Settings
                                             {
                                                 if (nndddd.Attributes["name"].Value == "lower_left_x")
                                                 {
-                                                    PdfReturnAddressBoxMM_Llx = (float)Convert.ToDouble(nndddd.InnerText.Trim());
+                                                    PdfReturnAddressBoxMM_Llx = (float)Convert.ToDouble(nndddd.InnerText.Trim(), CultureInfo.InvariantCulture);
                                                 }
                                                 if (nndddd.Attributes["name"].Value == "lower_left_y")
                                                 {
-                                                    PdfReturnAddressBoxMM_Lly = (float)Convert.ToDouble(nndddd.InnerText.Trim());
+                                                    PdfReturnAddressBoxMM_Lly = (float)Convert.ToDouble(nndddd.InnerText.Trim(), CultureInfo.InvariantCulture);
                                                 }
                                                 if (nndddd.Attributes["name"].Value == "upper_right_x")
                                                 {
-                                                    PdfReturnAddressBoxMM_Urx = (float)Convert.ToDouble(nndddd.InnerText.Trim());
+                                                    PdfReturnAddressBoxMM_Urx = (float)Convert.ToDouble(nndddd.InnerText.Trim(), CultureInfo.InvariantCulture);
                                                 }
                                                 if (nndddd.Attributes["name"].Value == "upper_right_y")
                                                 {
-                                                    PdfReturnAddressBoxMM_Ury = (float)Convert.ToDouble(nndddd.InnerText.Trim());
+                                                    PdfReturnAddressBoxMM_Ury = (float)Convert.ToDouble(nndddd.InnerText.Trim(), CultureInfo.InvariantCulture);
                                                 }
                                             }
                                         }
@@ -286,11 +289,11 @@ namespace Renvirel.Settings
                                     {
                                         if (nnddd.Attributes["name"].Value == "diff_x")
                                         {
-                                            DiffMM_X = (float)Convert.ToDouble(nnddd.InnerText.Trim());
+                                            DiffMM_X = (float)Convert.ToDouble(nnddd.InnerText.Trim(), CultureInfo.InvariantCulture);
                                         }
                                         if (nnddd.Attributes["name"].Value == "diff_y")
                                         {
-                                            DiffMM_Y = (float)Convert.ToDouble(nnddd.InnerText.Trim());
+                                            DiffMM_Y = (float)Convert.ToDouble(nnddd.InnerText.Trim(), CultureInfo.InvariantCulture);
                                         }
                                     }
                                 }

@@ -111,10 +111,12 @@ namespace Renvirel.Settings
 					{
 						ConsignmentIdTemplateString = defaultConsIdTemplate;
 						node.InnerText = defaultConsIdTemplate;
-						// This always saves to the settings file path, even when loading an
-						// imported file, so a bad template in an import rewrites the current
-						// settings file.
-						xmlDoc.Save(settingsFilePath);
+						// Only the settings file itself is corrected here: an imported file is
+						// copied over it only once the whole import has loaded.
+						if (personalSettingsXmlPath == settingsFilePath)
+						{
+							xmlDoc.Save(settingsFilePath);
+						}
 					}
 				}
 				else if (node.Name == "useOutputBuffering")
@@ -139,7 +141,8 @@ namespace Renvirel.Settings
 						}
 					}
 				}
-				else throw new InvalidXmlNodeException("Invalid xml entry in personal settings.");
+				// The application id, which saving keeps, is allowed as well.
+				else if (node.Name != "applicationid") throw new InvalidXmlNodeException("Invalid xml entry in personal settings.");
 			}
 			// Older files without these elements are upgraded in place, inserting each after its
 			// expected sibling so the element order stays stable.
@@ -287,10 +290,12 @@ namespace Renvirel.Settings
 			XmlDocument exportedFileXmlDoc = new XmlDocument();
 			exportedFileXmlDoc.XmlResolver = null;
 			exportedFileXmlDoc.Load(exportedFilePath);
-			// Both applicationid and hash must exist in the file; SelectSingleNode returns null
-			// otherwise and the assignment throws.
-			exportedFileXmlDoc.SelectSingleNode("/personalsettings/applicationid").InnerText = "";
-			exportedFileXmlDoc.SelectSingleNode("/personalsettings/hash").InnerText = "";
+			// applicationid and hash are emptied where the file has them; a file written by
+			// WriteDefaultContentToSettingsFile has neither.
+			foreach (XmlNode node in exportedFileXmlDoc.SelectNodes("/personalsettings/applicationid | /personalsettings/hash"))
+			{
+				node.InnerText = "";
+			}
 			exportedFileXmlDoc.Save(exportedFilePath);
 		}
 

@@ -60,6 +60,7 @@ namespace Renvirel.Settings
 			{
                 result = null;
 			}
+			key.Close();
 			return result;           
 		}
 
@@ -77,7 +78,8 @@ namespace Renvirel.Settings
 			{
 				throw new RenvirelException("Cannot find registry root.");
 			}
-			key.CreateSubKey(keyName);
+			key.CreateSubKey(keyName).Close();
+			key.Close();
 		}
 
 		public static void SetLanguageRegistryValue(string languageID)
@@ -88,6 +90,7 @@ namespace Renvirel.Settings
 				throw new RenvirelException("Cannot find registry root.");
 			}
 			key.SetValue("Language", languageID);
+			key.Close();
 		}
 
 		//Reads and store the app registry datas in static variables 

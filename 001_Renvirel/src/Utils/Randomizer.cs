@@ -27,8 +27,8 @@ namespace Renvirel.Utils
                 }
                 else if (r == 2)
                 {
-                    // The upper bound is exclusive, so the digit 9 never appears.
-                    str += rnd.Next(0, 9).ToString();
+                    // The upper bound is exclusive, so 10 lets every digit appear.
+                    str += rnd.Next(0, 10).ToString();
                 }
             }
             return str;

@@ -200,13 +200,13 @@ namespace CyvaNia
         }
 
         /// <summary>
-        /// Reverting clears the overwrite mark and puts the picture box back on top. IsForced is
-        /// left as it was.
+        /// Reverting clears the overwrite and force marks and puts the picture box back on top.
         /// </summary>
         private void addressPositionPanel_CancelButton_MouseClick(object sender, MouseEventArgs e)
         {
             PictureBox.BringToFront();
             IsSignedToSave = false;
+            IsForced = false;
             Panel.SetEditButtonVisibles(false);
             AddressPositonStatusType = AddressPositionStatusType.Original;
             Panel.Visible = false;

@@ -90,8 +90,10 @@ namespace CyvaNia
         protected override void OnPaint(PaintEventArgs e)
         {
             base.OnPaint(e);
-            // Draw the border at the end, using the pen.
-            e.Graphics.DrawRectangle(new Pen(new SolidBrush(borderColor), borderWidth), e.ClipRectangle);
+            // Draw the border at the end, using the pen, around the whole control: a paint of a
+            // part of it is clipped to that part.
+            using (Pen pen = new Pen(borderColor, borderWidth))
+                e.Graphics.DrawRectangle(pen, 0, 0, ClientSize.Width - 1, ClientSize.Height - 1);
         }
     }
 }

@@ -100,9 +100,10 @@ namespace CyvaNia {
         /// Does an authentication, and sets login information sheet.
         /// </summary>
         private void AuthenticateAndSetLoginInformation() {
+            // Emptied first, so a failed call never leaves an earlier answer to be read as its own.
+            loginInformation.Clear();
             try {
-                // RenvirelException is not caught here, unlike in pre-authentication, so a failure
-                // from the service leaves this thread without any message being shown.
+                // A failure from the service is shown here, as in pre-authentication.
                 loginInformation = CommonObjects.VpSOAPClient.Authentication(loginName,
                                                                              PrivatePersonalSettings.Hash,
                                                                              PrivatePersonalSettings.ApplicationID);
@@ -110,6 +111,8 @@ namespace CyvaNia {
                 Invoke((MethodInvoker)Validity.HandleNoInternetConnection);
             } catch(WebServiceSecurityNegotationException) {
                 ShowMessageBox("auth_ssl_security_problem", MessageBoxButtons.OK, MessageBoxIcon.Error);
+            } catch(RenvirelException) {
+                ShowMessageBox("authentication_error", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
 
@@ -263,11 +266,12 @@ namespace CyvaNia {
         /// </summary>
         private void TryFullAuthenticate() {
             PreAuthenticateAndSetAuthenticationKey();
-            // A lost connection is reported by Validity.HandleNoInternetConnection, and this
-            // method returns without hiding or closing the form, so the progress dialog stays
-            // open.
-            if (!CommonObjects.HasInternetConnection)
+            // A lost connection is reported by Validity.HandleNoInternetConnection; the form then
+            // closes without authenticating.
+            if (!CommonObjects.HasInternetConnection) {
+                InvokeIfRequired_Close();
                 return;
+            }
 
             // The new key has to be saved to PPS before authenticating, because
             // AuthenticateAndSetLoginInformation sends PrivatePersonalSettings.Hash and not this
@@ -277,6 +281,11 @@ namespace CyvaNia {
                 WebDavClient.MakeManager();
                 AuthenticateAndSetLoginInformation();
                 InvokeIfRequired_Hide();
+                // As in TryAuthenticate: a failed call was already shown, so the form just closes.
+                if (loginInformation.Count == 0) {
+                    InvokeIfRequired_Close();
+                    return;
+                }
                 if (loginInformation["error"] == "0") {
                     CommonObjects.IsAuthenticated = true;
                     CommonObjects.ConnectionErrorCode = "";

@@ -232,6 +232,8 @@ namespace CyvaNia
                 {
                     ShowMessageBox("address_lines_must_non_empty",
                         MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    // Nothing was written, so the corrected address can be sent again.
+                    button_overWrite.Enabled = true;
                 }
                 else
                 {
@@ -416,8 +418,7 @@ namespace CyvaNia
 
                     this.radioButton_otherPage.Checked = true;
 
-                    this.radioButton_otherPage.CheckedChanged
-                        += new EventHandler(radioButton_addressPage_CheckedChanged);
+                    // Only the address page button gets it back, as in InitializeForm.
                     this.radioButton_addressPage.CheckedChanged
                         += new EventHandler(radioButton_addressPage_CheckedChanged);
 
@@ -441,8 +442,6 @@ namespace CyvaNia
 
                     this.radioButton_addressPage.Checked = true;
 
-                    this.radioButton_otherPage.CheckedChanged
-                        += new EventHandler(radioButton_addressPage_CheckedChanged);
                     this.radioButton_addressPage.CheckedChanged
                         += new EventHandler(radioButton_addressPage_CheckedChanged);
 

@@ -364,7 +364,8 @@ namespace CyvaNia
                         List<string> addressKeys = PrivatePersonalSettings.Addresses.Keys.ToList().FindAll(addressKey => addressKey.Length >= newAddress[0].Length &&
                                                                                                             addressKey.Substring(0, newAddress[0].Length) == newAddress[0] &&
                                                                                                             System.Text.RegularExpressions.Regex.IsMatch(addressKey, @"^" + System.Text.RegularExpressions.Regex.Escape(newAddress[0]) + @"(\-[0-9]+)?$"));
-                        addressKeys.Sort();
+                        // Shorter keys first, so "Acme-9" comes before "Acme-10".
+                        addressKeys.Sort((a, b) => a.Length != b.Length ? a.Length.CompareTo(b.Length) : string.CompareOrdinal(a, b));
                         int number = 0;
                         // Picks a free key. With no match the key is the first line. With only
                         // "Acme" present it becomes "Acme-1". With "Acme" and "Acme-1" it becomes
@@ -432,11 +433,21 @@ namespace CyvaNia
         private void LoadingForm_FormClosing(object sender, FormClosingEventArgs e)
         {
             // Closing mid-processing cancels the worker and kills Ghostscript before the process
-            // exits.
+            // exits. Ghostscript may not have started yet, or may have finished already; then
+            // there is nothing to kill.
             if (bgWorkerProcessing.IsBusy)
             {
                 bgWorkerProcessing.CancelAsync();
-                TextDocumentHandler.GhostScriptProcess.Kill();
+                if (TextDocumentHandler.GhostScriptProcess != null)
+                {
+                    try
+                    {
+                        TextDocumentHandler.GhostScriptProcess.Kill();
+                    }
+                    catch (InvalidOperationException)
+                    {
+                    }
+                }
             }
 
             TopMostMessageBox.Show(LanguageSettings.GetSimpleTextValueOfForm(Name, "processing_is_cancelled"));

@@ -255,7 +255,7 @@ namespace CyvaNia
             // Same rule as the path-based overload; the reported page number is i.
             for (int i = 1; i <= sourceFile.PageCount; i++)
             {
-                iTextSharp.text.Rectangle actualSize = PdfManager.GetPageSizeOf(sourceFile);
+                iTextSharp.text.Rectangle actualSize = PdfManager.GetPageSizeOf(sourceFile, i);
                 iTextSharp.text.Rectangle a4Size = PageSize.A4;
                 if (!MeasureTransfer.CorrespondToAllowance(a4Size.Height, 2, actualSize.Height)
                     || !MeasureTransfer.CorrespondToAllowance(a4Size.Width, 2, actualSize.Width))

@@ -147,6 +147,7 @@ namespace CyvaNia.Forms
             if (IsPdfPasswordProtected(selectedFileName) && !EnteringPasswordOfPdfAndCheckValidity(selectedFileName))
             {
                 ShowMessageBox("incorrect_password_aborted", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                SetControlsToDefaultState();
                 return;
             }
 
@@ -186,24 +187,26 @@ namespace CyvaNia.Forms
         /// </summary>
         private void CheckSizeOfAllPagesA4Portrait(string sourcePdfFile)
         {
-            PdfReader reader = string.IsNullOrEmpty(givenPdfPassword) ?
+            // The reader is closed whether the check passes or fails.
+            using (PdfReader reader = string.IsNullOrEmpty(givenPdfPassword) ?
                 new PdfReader(sourcePdfFile):
-                new PdfReader(sourcePdfFile, System.Text.Encoding.Default.GetBytes(givenPdfPassword));
-
-            // The loop runs on the worker thread and reports the 1-based page number as progress.
-            for (int i = 1; i <= pageCount; i++)
+                new PdfReader(sourcePdfFile, System.Text.Encoding.Default.GetBytes(givenPdfPassword)))
             {
-                bgWorkerCheckPageSizes.ReportProgress(i);
-                Rectangle size = reader.GetPageSize(i);
-                Rectangle expectedSize = PageSize.A4;
-                // Each side may differ from A4 by up to 2 units; A4 is about 595 x 842 points.
-                // Height is compared to height, so a landscape A4 page fails.
-                if (!(MeasureTransfer.CorrespondToAllowance(expectedSize.Height, 2f, size.Height) &&
-                    MeasureTransfer.CorrespondToAllowance(expectedSize.Width, 2f, size.Width)))
+                // The loop runs on the worker thread and reports the 1-based page number as progress.
+                for (int i = 1; i <= pageCount; i++)
                 {
-                    // This exception ends the worker and arrives as e.Error in the completed
-                    // handler.
-                    throw new Exception(string.Format("Invalid page size at [{0}] page.", i));
+                    bgWorkerCheckPageSizes.ReportProgress(i);
+                    Rectangle size = reader.GetPageSize(i);
+                    Rectangle expectedSize = PageSize.A4;
+                    // Each side may differ from A4 by up to 2 units; A4 is about 595 x 842 points.
+                    // Height is compared to height, so a landscape A4 page fails.
+                    if (!(MeasureTransfer.CorrespondToAllowance(expectedSize.Height, 2f, size.Height) &&
+                        MeasureTransfer.CorrespondToAllowance(expectedSize.Width, 2f, size.Width)))
+                    {
+                        // This exception ends the worker and arrives as e.Error in the completed
+                        // handler.
+                        throw new Exception(string.Format("Invalid page size at [{0}] page.", i));
+                    }
                 }
             }
         }

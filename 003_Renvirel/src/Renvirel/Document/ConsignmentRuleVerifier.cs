@@ -50,7 +50,7 @@ namespace Renvirel.Document {
         /// </summary>
         private static EnvelopType GetMinimumNeededEnvelopType(int pageCount) {
             if (pageCount < 1) {
-                throw new ArgumentOutOfRangeException("Page count has to greater than 0.");
+                throw new ArgumentOutOfRangeException("pageCount", "Page count has to greater than 0.");
             }
             if (pageCount <= MAX_PAGE_COUNT_IN_C5_6) {
                 return EnvelopType.C5_6;

@@ -29,6 +29,11 @@ namespace Renvirel.Document
 			sideType = range.sideType;
 		}
 
+		public override object Clone()
+		{
+			return new ControlRange(this);
+		}
+
         /// <summary>
         /// Left strips are scanned from the column nearest the window outward, and top strips from
         /// the row nearest the window upward. The result is the same; only the first pixel hit

@@ -111,7 +111,7 @@ namespace Renvirel.Document
 			return false;
 		}
 
-		public object Clone()
+		public virtual object Clone()
 		{
 			return new SimpleRange(this);
 		}

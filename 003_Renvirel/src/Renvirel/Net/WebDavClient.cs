@@ -130,6 +130,8 @@ namespace Renvirel.Net
 				{
 					throw new UploadFailedException("A feltöltés sikertelen.", response);
 				}
+				// Closed, so its connection is free for the next upload.
+				response.Close();
 			}
 		}
 		/// <summary>
@@ -170,6 +172,7 @@ namespace Renvirel.Net
 			{
 				throw new UploadFailedException("A hibalista feltöltése sikertelen", response);
 			}
+			response.Close();
 		}
 		/// <summary>
 		/// Downloads the pricelist file to the given path.

@@ -134,6 +134,11 @@ namespace Renvirel.Net
 			{
 				throw new WebServiceSecurityNegotationException(ex);
 			}
+			catch (Exception ex)
+			{
+				// Wrapped as in pre-authentication, so the authentication form reports it.
+				throw new RenvirelException("Authentication error", ex);
+			}
 			// The dictionary keys are fixed strings that callers read by name.
 			returnVal.Add("error", error);
 			returnVal.Add("error_code", error_code);

@@ -57,8 +57,8 @@ namespace Renvirel.Processing
 			int xBeginPixel, int yBeginPixel, int xEndPixel, int yEndPixel)
 		{
 			int iteratorX = 0, iteratorY = 0;
-			// The end pixel itself is drawn, but the loop bound excludes it along the edge.
-			for (iteratorX = xBeginPixel; iteratorX < xEndPixel; iteratorX++)
+			// The end pixels are drawn too, so the lower-right corner is closed.
+			for (iteratorX = xBeginPixel; iteratorX <= xEndPixel; iteratorX++)
 			{
 				bmp.SetPixel(iteratorX, yBeginPixel, drawColor);
 				// A begin y of zero would give -1 here and SetPixel would throw.
@@ -72,7 +72,7 @@ namespace Renvirel.Processing
 					bmp.SetPixel(iteratorX, yEndPixel + 1, drawColor);
 				}
 			}
-			for (iteratorY = yBeginPixel; iteratorY < yEndPixel; iteratorY++)
+			for (iteratorY = yBeginPixel; iteratorY <= yEndPixel; iteratorY++)
 			{
 				bmp.SetPixel(xBeginPixel, iteratorY, drawColor);
 				// A begin x of zero would give -1 here and SetPixel would throw.
@@ -145,12 +145,11 @@ namespace Renvirel.Processing
 		/// <param name="yEndPixel">LowerRightY.</param>
 		public static Bitmap CropRangeFromBitmap(Bitmap baseBmp, int xBeginPixel, int xEndPixel, int yBeginPixel, int yEndPixel)
 		{
-			// Reversed coordinates make these negative and the Bitmap constructor then throws an
-			// ArgumentException.
+			// Reversed or equal coordinates make these zero or negative, which the range checks
+			// below refuse.
 			int _cropWidth = xEndPixel - xBeginPixel;
 			int _cropHeight = yEndPixel - yBeginPixel;
-			// A begin equal to the width passes this check, and a zero crop size then fails in the
-			// Bitmap constructor.
+			// A begin equal to the width passes this check; the zero crop size is refused below.
 			if (xBeginPixel < 0 || xBeginPixel > baseBmp.Width)
 			{
 				throw new CropRangeException("Range cropping exception: xBeginPixel.");
@@ -167,12 +166,11 @@ namespace Renvirel.Processing
 			{
 				throw new CropRangeException("Range cropping exception: yEndPixel.");
 			}
-			// Implied by the end checks above, so in practice this never fires on its own.
-			if (_cropWidth > (baseBmp.Width - xBeginPixel))
+			if (_cropWidth <= 0 || _cropWidth > (baseBmp.Width - xBeginPixel))
 			{
 				throw new CropRangeException("Range cropping exception: (Range)Width.");
 			}
-			if (_cropHeight > (baseBmp.Height - yBeginPixel))
+			if (_cropHeight <= 0 || _cropHeight > (baseBmp.Height - yBeginPixel))
 			{
 				throw new CropRangeException("Range cropping exception: (Range)Height.");
 			}

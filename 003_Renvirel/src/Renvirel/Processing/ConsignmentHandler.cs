@@ -125,7 +125,7 @@ namespace Renvirel.Processing
 		{
 			int maxSourceFileIndex = 0;
             for (int maximumPageOfPreviusSourceFiles = 0; page > (maximumPageOfPreviusSourceFiles + CommonObjects.SourcePdfFiles[maxSourceFileIndex].PageCount);
-                                                          ++maxSourceFileIndex, maximumPageOfPreviusSourceFiles = GetEffectiveEndPageOf(maxSourceFileIndex))
+                                                          ++maxSourceFileIndex, maximumPageOfPreviusSourceFiles = GetEffectiveEndPageOf(maxSourceFileIndex - 1))
                 ;
 
 			return CommonObjects.SourcePdfFiles[maxSourceFileIndex].SourceType;

@@ -139,9 +139,9 @@ namespace Renvirel.Processing
         /// <returns></returns>
         public static bool ContainsPublicPlace(string line)
         {
-            // The alternation has no word boundaries, so "u" also matches inside ordinary words
-            // such as "budapest".
-            string pattern = @"(" + GetPublicPlacesRegexPart() + "|" + GetShotNamesRegexPart() + ")";
+            // Only whole words count, so "u" does not match inside ordinary words such as
+            // "budapest".
+            string pattern = @"(?<!\w)(" + GetPublicPlacesRegexPart() + "|" + GetShotNamesRegexPart() + @")(?!\w)";
             // The line is lowercased because the place types and abbreviations are listed in lower
             // case.
             return Regex.IsMatch(line.ToLower(), pattern);

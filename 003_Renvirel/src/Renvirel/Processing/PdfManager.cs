@@ -18,7 +18,7 @@ namespace Renvirel.Processing
             {
                 // Opening the reader is the test itself: a file locked for reading throws
                 // BadPasswordException, while any other read error propagates to the caller.
-                new PdfReader(pdfFile);
+                new PdfReader(pdfFile).Close();
                 return false;
             }
             catch (iTextSharp.text.pdf.BadPasswordException)
@@ -52,13 +52,12 @@ namespace Renvirel.Processing
             return count;
         }
 
-        public static Rectangle GetPageSizeOf(SourcePdfFile sourceFile)
+        public static Rectangle GetPageSizeOf(SourcePdfFile sourceFile, int page)
         {
-            // Only page 1 is measured; every page is assumed to share its size.
             if (sourceFile.IsReadingPasswordProtected == false)
-                return GetPageSizeOf(sourceFile.FileName, 1);
+                return GetPageSizeOf(sourceFile.FileName, page);
             else
-                return GetPageSizeOf(sourceFile.FileName, sourceFile.ReadPassword, 1);
+                return GetPageSizeOf(sourceFile.FileName, sourceFile.ReadPassword, page);
         }
 
         public static Rectangle GetPageSizeOf(string pdfFile, int page)
@@ -203,11 +202,16 @@ namespace Renvirel.Processing
 
             foreach (SourcePdfFile sourceFile in sources)
             {
-                PdfReader reader = new PdfReader(new FileStream(sourceFile.FileName, FileMode.Open, FileAccess.Read, FileShare.ReadWrite));
+                var fileStream = new FileStream(sourceFile.FileName, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
+                PdfReader reader = new PdfReader(fileStream);
 
                 // StartPage and LastPage are both inclusive and 1-based.
                 for (int i = sourceFile.StartPage; i <= sourceFile.LastPage; i++)
                     PdfManager.AddSpecificSourcePdfPageToDestinationPdf(reader, i, destinationDoc, writer);
+                // The imported pages are written out before their reader and file are closed.
+                writer.FreeReader(reader);
+                reader.Close();
+                fileStream.Close();
             }
 
             destinationDoc.Close();

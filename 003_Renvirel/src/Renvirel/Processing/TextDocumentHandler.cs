@@ -91,6 +91,8 @@ namespace Renvirel.Processing
             {
                 throw new NullReferenceException("The GS_DLL value of GhostScript registry key is not found.");
             }
+            pureGsRegKey.Close();
+            gsRegKey.Close();
 
             String[] pathToGsParts = pathToGs.Split('\\');
             // GS_DLL points at a file two levels below the install root (root\bin\dll), so the

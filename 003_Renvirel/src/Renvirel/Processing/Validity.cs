@@ -150,7 +150,7 @@ namespace Renvirel.Processing
                 if (consignment.PageCount > maximumPageOfEnvelope)
                 {
                     if (consignment.PageCount <= 80)
-                        break;
+                        continue;
 
                     CommonObjects.IsPageCountGreaterThan80 = true;
 

@@ -21,6 +21,7 @@ namespace Renvirel.Security
 			byte[] originalBytes = ASCIIEncoding.ASCII.GetBytes(input);
 			md5Prov.ComputeHash(originalBytes);
 			byte[] encodedBytes = md5Prov.Hash;
+			md5Prov.Dispose();
 			StringBuilder result = new StringBuilder();
 			for (int i = 0; i < encodedBytes.Length; i++)
 			{
@@ -37,8 +38,8 @@ namespace Renvirel.Security
 		/// <returns>The hash to string.</returns>
 		public static string GetSHA1CheckSumOfFile(string path)
 		{
-			// FileMode.Open throws if the file does not exist.
-			using (FileStream stream = new FileStream(path, FileMode.Open))
+			// FileMode.Open throws if the file does not exist. The file is only read.
+			using (FileStream stream = new FileStream(path, FileMode.Open, FileAccess.Read))
 			{
 				using (BufferedStream bufStream = new BufferedStream(stream))
 				{

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Xml;
 
@@ -12,7 +13,7 @@ namespace Renvirel.Settings
 {
     /// <summary>
     /// Holds the postage price list read from the downloaded tariff XML, keyed first by zone
-    /// ("hungary", "europe") and then by price item.
+    /// ("hungary", "europe") and then by price item. Prices are written with a decimal point.
     /// </summary>
     internal static class PriceListSettings
     {
@@ -53,8 +54,9 @@ namespace Renvirel.Settings
         public static void LoadSettings()
         {
             // Cleared first so a reload does not hit duplicate-key errors on Add; if the download
-            // then fails, Price stays empty and IsLoaded keeps its old value.
+            // then fails, Price stays empty and IsLoaded is false.
             Price.Clear(); 
+            IsLoaded = false;
             DownloadPriceListFile();
 
             using (FileStream fs = new FileStream(PriceListFilePath, FileMode.Open))
@@ -64,33 +66,33 @@ namespace Renvirel.Settings
 
             Price.Add("hungary", new Dictionary<string, double>());
 
-            Price["hungary"].Add("basic_addresspage", Convert.ToDouble(xDoc.DocumentElement.SelectSingleNode("/tariff/hungary/page_prices/basic_addresspage").InnerText));
-            Price["hungary"].Add("other_page", Convert.ToDouble(xDoc.DocumentElement.SelectSingleNode("/tariff/hungary/page_prices/other_page").InnerText));
+            Price["hungary"].Add("basic_addresspage", Convert.ToDouble(xDoc.DocumentElement.SelectSingleNode("/tariff/hungary/page_prices/basic_addresspage").InnerText, CultureInfo.InvariantCulture));
+            Price["hungary"].Add("other_page", Convert.ToDouble(xDoc.DocumentElement.SelectSingleNode("/tariff/hungary/page_prices/other_page").InnerText, CultureInfo.InvariantCulture));
 
-            Price["hungary"].Add("color", Convert.ToDouble(xDoc.DocumentElement.SelectSingleNode("/tariff/hungary/extra_charges/color").InnerText));
-            Price["hungary"].Add("L4", Convert.ToDouble(xDoc.DocumentElement.SelectSingleNode("/tariff/hungary/extra_charges/L4").InnerText));
-            Price["hungary"].Add("priority", Convert.ToDouble(xDoc.DocumentElement.SelectSingleNode("/tariff/hungary/extra_charges/priority").InnerText));
-            Price["hungary"].Add("recorded", Convert.ToDouble(xDoc.DocumentElement.SelectSingleNode("/tariff/hungary/extra_charges/recorded").InnerText));
+            Price["hungary"].Add("color", Convert.ToDouble(xDoc.DocumentElement.SelectSingleNode("/tariff/hungary/extra_charges/color").InnerText, CultureInfo.InvariantCulture));
+            Price["hungary"].Add("L4", Convert.ToDouble(xDoc.DocumentElement.SelectSingleNode("/tariff/hungary/extra_charges/L4").InnerText, CultureInfo.InvariantCulture));
+            Price["hungary"].Add("priority", Convert.ToDouble(xDoc.DocumentElement.SelectSingleNode("/tariff/hungary/extra_charges/priority").InnerText, CultureInfo.InvariantCulture));
+            Price["hungary"].Add("recorded", Convert.ToDouble(xDoc.DocumentElement.SelectSingleNode("/tariff/hungary/extra_charges/recorded").InnerText, CultureInfo.InvariantCulture));
             // The key is spelled "recorderd_with_acknowledgement" both here and in the XPath, so
             // callers must look it up with that exact spelling.
-            Price["hungary"].Add("recorderd_with_acknowledgement", Convert.ToDouble(xDoc.DocumentElement.SelectSingleNode("/tariff/hungary/extra_charges/recorderd_with_acknowledgement").InnerText));
+            Price["hungary"].Add("recorderd_with_acknowledgement", Convert.ToDouble(xDoc.DocumentElement.SelectSingleNode("/tariff/hungary/extra_charges/recorderd_with_acknowledgement").InnerText, CultureInfo.InvariantCulture));
 
-            Price["hungary"].Add("annual_archival", Convert.ToDouble(xDoc.DocumentElement.SelectSingleNode("/tariff/hungary/e_services/annual_archival").InnerText));
+            Price["hungary"].Add("annual_archival", Convert.ToDouble(xDoc.DocumentElement.SelectSingleNode("/tariff/hungary/e_services/annual_archival").InnerText, CultureInfo.InvariantCulture));
 
 
 
             Price.Add("europe", new Dictionary<string, double>());
 
-            Price["europe"].Add("basic_addresspage", Convert.ToDouble(xDoc.DocumentElement.SelectSingleNode("/tariff/europe/page_prices/basic_addresspage").InnerText));
-            Price["europe"].Add("other_page", Convert.ToDouble(xDoc.DocumentElement.SelectSingleNode("/tariff/europe/page_prices/other_page").InnerText));
+            Price["europe"].Add("basic_addresspage", Convert.ToDouble(xDoc.DocumentElement.SelectSingleNode("/tariff/europe/page_prices/basic_addresspage").InnerText, CultureInfo.InvariantCulture));
+            Price["europe"].Add("other_page", Convert.ToDouble(xDoc.DocumentElement.SelectSingleNode("/tariff/europe/page_prices/other_page").InnerText, CultureInfo.InvariantCulture));
 
-            Price["europe"].Add("color", Convert.ToDouble(xDoc.DocumentElement.SelectSingleNode("/tariff/europe/extra_charges/color").InnerText));
-            Price["europe"].Add("L4", Convert.ToDouble(xDoc.DocumentElement.SelectSingleNode("/tariff/europe/extra_charges/L4").InnerText));
-            Price["europe"].Add("priority", Convert.ToDouble(xDoc.DocumentElement.SelectSingleNode("/tariff/europe/extra_charges/priority").InnerText));
-            Price["europe"].Add("recorded", Convert.ToDouble(xDoc.DocumentElement.SelectSingleNode("/tariff/europe/extra_charges/recorded").InnerText));
-            Price["europe"].Add("recorderd_with_acknowledgement", Convert.ToDouble(xDoc.DocumentElement.SelectSingleNode("/tariff/europe/extra_charges/recorderd_with_acknowledgement").InnerText));
+            Price["europe"].Add("color", Convert.ToDouble(xDoc.DocumentElement.SelectSingleNode("/tariff/europe/extra_charges/color").InnerText, CultureInfo.InvariantCulture));
+            Price["europe"].Add("L4", Convert.ToDouble(xDoc.DocumentElement.SelectSingleNode("/tariff/europe/extra_charges/L4").InnerText, CultureInfo.InvariantCulture));
+            Price["europe"].Add("priority", Convert.ToDouble(xDoc.DocumentElement.SelectSingleNode("/tariff/europe/extra_charges/priority").InnerText, CultureInfo.InvariantCulture));
+            Price["europe"].Add("recorded", Convert.ToDouble(xDoc.DocumentElement.SelectSingleNode("/tariff/europe/extra_charges/recorded").InnerText, CultureInfo.InvariantCulture));
+            Price["europe"].Add("recorderd_with_acknowledgement", Convert.ToDouble(xDoc.DocumentElement.SelectSingleNode("/tariff/europe/extra_charges/recorderd_with_acknowledgement").InnerText, CultureInfo.InvariantCulture));
 
-            Price["europe"].Add("annual_archival", Convert.ToDouble(xDoc.DocumentElement.SelectSingleNode("/tariff/europe/e_services/annual_archival").InnerText));
+            Price["europe"].Add("annual_archival", Convert.ToDouble(xDoc.DocumentElement.SelectSingleNode("/tariff/europe/e_services/annual_archival").InnerText, CultureInfo.InvariantCulture));
 
 
             IsLoaded = true;

@@ -168,6 +168,8 @@ namespace Renvirel.Settings
                             // it is found.
                             xmlDoc.DocumentElement.RemoveChild(node);
                             xmlDoc.Save(personalSettingsXmlPath);
+                            // The scan starts over, so the addresses read so far are read again.
+                            Addresses.Clear();
                             isRestartNeeded = true;
                             break;
 
@@ -289,7 +291,8 @@ namespace Renvirel.Settings
         }
         public static bool IsInitializedNecessarySettingsForAuthentication()
         {
-            if (ApplicationID != "")
+            // Unloaded or never loaded settings (null) are not ready either.
+            if (!String.IsNullOrEmpty(ApplicationID))
             {
                 return true;
             }
@@ -297,7 +300,7 @@ namespace Renvirel.Settings
         }
         public static bool IsInitializedNecessarySettingsForFullAuthentication()
         {
-            if (hash != "" && ApplicationID != "")
+            if (!String.IsNullOrEmpty(hash) && !String.IsNullOrEmpty(ApplicationID))
             {
                 return true;
             }

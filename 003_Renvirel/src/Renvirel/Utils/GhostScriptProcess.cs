@@ -15,6 +15,11 @@ namespace Renvirel.Utils
 		/// </summary>
 		public string StoredStandardErrors { get; protected set; }
 
+		/// <summary>
+		/// The whole standard error, read from the start on.
+		/// </summary>
+		protected System.Threading.Tasks.Task<string> StandardErrorReading { get; private set; }
+
 		#endregion
 
 		#region Constructors
@@ -83,13 +88,15 @@ namespace Renvirel.Utils
 		{
 			//start process
 			this.StartInfo.UseShellExecute = false;
-			// Standard error is redirected but read only synchronously in the Exited handler.
+			// Standard error is redirected and read from the start on, so a process that writes more
+			// of it than the pipe holds does not wait for a reader; the Exited handlers take its text.
 			this.StartInfo.RedirectStandardError = true;
 			this.StartInfo.RedirectStandardOutput = true;
 			this.StartInfo.CreateNoWindow = true;
 			this.StartInfo.ErrorDialog = false;
 			this.StartInfo.WindowStyle = ProcessWindowStyle.Hidden;
 			bool returnVal = base.Start();
+			this.StandardErrorReading = this.StandardError.ReadToEndAsync();
 			// Asynchronous output reading must begin after the start, otherwise
 			// BeginOutputReadLine throws.
 			this.BeginOutputReadLine();

@@ -89,8 +89,8 @@ namespace Renvirel.Utils
 			string standardError = string.Empty;
 			try
 			{
-				// Reading to the end here drains the buffered error text after exit.
-				standardError = this.StandardError.ReadToEnd();
+				// The error text read since the start is complete once the process has exited.
+				standardError = this.StandardErrorReading.Result;
 			}
 			catch (Exception ex)
 			{

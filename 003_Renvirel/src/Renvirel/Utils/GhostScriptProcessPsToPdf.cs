@@ -52,9 +52,9 @@ namespace Renvirel.Utils
 			string standardError = string.Empty;
 			try
 			{
-				// Error text is read once the process has exited; a non-empty result overwrites
-				// any earlier value.
-				standardError = this.StandardError.ReadToEnd();
+				// The error text read since the start is complete once the process has exited; a
+				// non-empty result overwrites any earlier value.
+				standardError = this.StandardErrorReading.Result;
 			}
 			catch (Exception ex)
 			{
