@@ -162,7 +162,7 @@ namespace Renvirel.Tests
                 Assert.False(CommonObjects.HasInternetConnection);
                 Assert.False(CommonObjects.IsAuthenticated);
 
-                // A full authentication (no key stored yet) that finds no service closes its window too.
+                // A full authentication that finds no service closes its window too.
                 using (new MessageBoxAnswerer())
                     form.Connect(false, AuthenticationKind.FullAuthentication, "titok");
                 CyvaNiaJobTests.WaitFor(() => !Application.OpenForms.OfType<AuthenticationForm>().Any(f => f.Visible), 10);

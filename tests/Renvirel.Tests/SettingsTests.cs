@@ -28,14 +28,23 @@ namespace Renvirel.Tests
             Assert.StartsWith("http://127.0.0.1:", Renvirel.DirectoryStructure.RemoteStructure.CurrentEnvironmentUpdateListPhpUrl);
         }
 
+        /// <summary>
+        /// A new install folder whose application settings are the shipped ones, changed.
+        /// </summary>
+        private static string FolderWithSettings(Func<string, string> change)
+        {
+            string folder = Installed.NewFolder();
+            Directory.CreateDirectory(Path.Combine(folder, "config"));
+            string settings = File.ReadAllText(Path.Combine(RegistrySettings.InstallDir, "config", "applicationsettings.xml"));
+            File.WriteAllText(Path.Combine(folder, "config", "applicationsettings.xml"), change(settings));
+            return folder;
+        }
+
         [Fact]
         public void ApplicationSettingsWithoutARequiredValueAreRefused()
         {
             string installDir = RegistrySettings.InstallDir;
-            string folder = Installed.NewFolder();
-            Directory.CreateDirectory(Path.Combine(folder, "config"));
-            string settings = File.ReadAllText(Path.Combine(installDir, "config", "applicationsettings.xml"));
-            File.WriteAllText(Path.Combine(folder, "config", "applicationsettings.xml"), settings.Replace("name=\"diff_x\"", "name=\"diff_z\""));
+            string folder = FolderWithSettings(settings => settings.Replace("name=\"diff_x\"", "name=\"diff_z\""));
             ApplicationSettings.DiffMM_X = -1f;
             try
             {
@@ -53,10 +62,7 @@ namespace Renvirel.Tests
         public void ApplicationSettingsWithACommentAndDecimalsLoadAlikeUnderAHungarianCulture()
         {
             string installDir = RegistrySettings.InstallDir;
-            string folder = Installed.NewFolder();
-            Directory.CreateDirectory(Path.Combine(folder, "config"));
-            string settings = File.ReadAllText(Path.Combine(installDir, "config", "applicationsettings.xml"));
-            File.WriteAllText(Path.Combine(folder, "config", "applicationsettings.xml"), settings
+            string folder = FolderWithSettings(settings => settings
                 .Replace("<parameters>", "<parameters><!-- a note of the administrator -->")
                 .Replace("<difference name=\"diff_x\">2</difference>", "<difference name=\"diff_x\">2.5</difference>"));
             CultureInfo culture = Thread.CurrentThread.CurrentCulture;
