@@ -13,7 +13,7 @@ namespace Renvirel.Utils
         /// </summary>
         public static float MilimeterToPixel(float milimeter, float resolution)
         {
-            return milimeter * (resolution / 25.4F);
+            return milimeter * (resolution / Constants.INCH_TO_MM);
         }
 
         /// <summary>
@@ -21,7 +21,7 @@ namespace Renvirel.Utils
         /// </summary>
         public static float PixelToMilimeter(float pixel, float resolution)
         {
-            return (pixel / resolution)* 25.4F;
+            return (pixel / resolution)* Constants.INCH_TO_MM;
         }
         
         /// <summary>
