@@ -46,10 +46,10 @@ namespace Renvirel.Controls
                 Application.UseWaitCursor = value;
                 // The handle is read through GetHandle so that this setter works from a worker
                 // thread. The message is sent only when there is a form and its handle is nonzero.
-                IntPtr Handle = this.cursorContainerForm != null ? ThreadSafeOperation.GetHandle(this.cursorContainerForm) : IntPtr.Zero;
-                if (this.cursorContainerForm != null && Handle != (IntPtr)0)
+                IntPtr handle = this.cursorContainerForm != null ? ThreadSafeOperation.GetHandle(this.cursorContainerForm) : IntPtr.Zero;
+                if (this.cursorContainerForm != null && handle != IntPtr.Zero)
                 {
-                    HourGlass.SendMessage(Handle, 32, Handle, (IntPtr)1);
+                    HourGlass.SendMessage(handle, 32, handle, (IntPtr)1);
                 }
             }
         }
