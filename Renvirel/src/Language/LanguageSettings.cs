@@ -127,13 +127,14 @@ namespace Renvirel.Language
                     if (item.Name == name)
                     {
                         int i = 0;
-                        ((System.Windows.Forms.ComboBox)(item)).Items.Clear();
+                        ComboBox comboBox = (ComboBox)item;
+                        comboBox.Items.Clear();
                         foreach (KeyValuePair<string, bool> pair in items)
                         {
-                            ((System.Windows.Forms.ComboBox)(item)).Items.Add(pair.Key);
+                            comboBox.Items.Add(pair.Key);
                             if (pair.Value)
                             {
-                                ((System.Windows.Forms.ComboBox)(item)).SelectedIndex = i;
+                                comboBox.SelectedIndex = i;
                             }
                             i++;
                         }
@@ -159,13 +160,14 @@ namespace Renvirel.Language
                     if (item.Name == name)
                     {
                         int i = 0;
-                        ((System.Windows.Forms.ListBox)(item)).Items.Clear();
+                        ListBox listBox = (ListBox)item;
+                        listBox.Items.Clear();
                         foreach (KeyValuePair<string, bool> pair in items)
                         {
-                            ((System.Windows.Forms.ListBox)(item)).Items.Add(pair.Key);
+                            listBox.Items.Add(pair.Key);
                             if (pair.Value)
                             {
-                                ((System.Windows.Forms.ListBox)(item)).SelectedIndex = i;
+                                listBox.SelectedIndex = i;
                             }
                             i++;
                         }
@@ -360,23 +362,24 @@ namespace Renvirel.Language
             {
                 if (childNode.Name == "messagebox")
                 {
-                    string t = "";
-                    string m = "";
+                    string title = "";
+                    string message = "";
                     foreach (XmlNode innerChildNode in childNode.ChildNodes)
                     {
                         if (innerChildNode.Name == "title")
                         {
-                            t = innerChildNode.InnerText;
+                            title = innerChildNode.InnerText;
                         }
                         if (innerChildNode.Name == "message")
                         {
-                            m = innerChildNode.InnerText;
+                            message = innerChildNode.InnerText;
                         }
                     }
                     // Both title and message must be non-empty; an empty text counts as missing.
-                    if (t != "" && m != "")
+                    if (title != "" && message != "")
                     {
-                        ft.MessageBoxes.Add(childNode.Attributes["name"].Value, new MessageBoxStruct(t, m));
+                        ft.MessageBoxes.Add(childNode.Attributes["name"].Value, new MessageBoxStruct(title, message));
+
                     }
                     else
                     {
@@ -514,17 +517,18 @@ namespace Renvirel.Language
         /// </summary>
         private static void RecursiveSetTextOfGroupBoxes(System.Windows.Forms.Control.ControlCollection controlCollection, DictionaryEntry element)
         {
-            foreach (var control in controlCollection)
+            foreach (Control control in controlCollection)
             {
-                if (IsControlContainer(control as Control))
+                if (IsControlContainer(control))
                 {
-                    if (element.Key.ToString() == (control as Control).Name)
+                    if (element.Key.ToString() == control.Name)
                     {
-                        (control as Control).Text = element.Value.ToString();
+                        control.Text = element.Value.ToString();
                         break;
                     }
                     else
-                        RecursiveSetTextOfGroupBoxes((control as Control).Controls, element);
+                        RecursiveSetTextOfGroupBoxes(control.Controls, element);
+
                 }
             }
         }
