@@ -379,7 +379,6 @@ namespace Renvirel.Language
                     if (title != "" && message != "")
                     {
                         ft.MessageBoxes.Add(childNode.Attributes["name"].Value, new MessageBoxStruct(title, message));
-
                     }
                     else
                     {
@@ -528,7 +527,6 @@ namespace Renvirel.Language
                     }
                     else
                         RecursiveSetTextOfGroupBoxes(control.Controls, element);
-
                 }
             }
         }
