@@ -1,9 +1,3 @@
-using System.Windows.Forms;
-using Renvirel;
-using Renvirel.ExceptionManager;
-using Renvirel.Language;
-using Renvirel.Settings;
-
 namespace TelleTia
 {
     /// <summary>
