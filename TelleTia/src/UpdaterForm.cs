@@ -332,14 +332,12 @@ namespace TelleTia
                         true
                     );
 
-                String ptrProcessorArguments = "/installUpdates";
-
                 Process updaterProcess = new Process()
                 {
                     StartInfo = new ProcessStartInfo
                     (
                         LocalStructure.Temp + "\\" + this.rootDirectory + "\\update\\" + "TelleTia.exe", 
-                        ptrProcessorArguments
+                        "/installUpdates"
                     )
                 };
 
