@@ -20,7 +20,6 @@ namespace TelleTia
       Application.ThreadException += new ThreadExceptionEventHandler(exceptionHandlerForm.UnhandledThreadExceptionHandler);
       if (args.Length == 0)
       {
-        var currentVersion = new Version("0.9.0.0");
         if (Process.GetProcessesByName("TelleTia").Length != 1)
         {
           RegistrySettings.LoadRegistrySettings();
@@ -33,7 +32,7 @@ namespace TelleTia
         {
           // The printer program lies beside this one, whatever the working directory is.
           var versionInfo = FileVersionInfo.GetVersionInfo(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, UpdateProcess.PrinterApplicationName + ".exe"));
-          currentVersion = new Version(versionInfo.ProductVersion);
+          var currentVersion = new Version(versionInfo.ProductVersion);
           Application.Run(new UpdaterForm(currentVersion));
         }
       }
