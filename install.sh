@@ -9,7 +9,7 @@ here=$(cd "$(dirname "$0")" && pwd)
 target=$(mkdir -p "${1:-$here/install}" && cd "${1:-$here/install}" && pwd)
 
 dotnet build "$here/Renvirel.sln" -c Release -v q -nologo
-for project in TelleTia/bin/Release/net48 003_Renvirel/bin/Release/net48; do
+for project in TelleTia/bin/Release/net48 CyvaNia/bin/Release/net48; do
   [ -d "$here/$project" ] && cp -r "$here/$project/." "$target/"
 done
 rm -rf "$target/config" && cp -r "$here/config" "$target/config"

@@ -56,7 +56,7 @@ namespace Renvirel.Tests
 
         internal static UserInterfaceForm PrintSample()
         {
-            return Print(Path.Combine(Installed.RepositoryRoot, "003_Renvirel", "samples", "letter.ps"));
+            return Print(Path.Combine(Installed.RepositoryRoot, "CyvaNia", "samples", "letter.ps"));
         }
 
         internal static UserInterfaceForm Print(string postScript)
@@ -91,7 +91,7 @@ namespace Renvirel.Tests
         private static string SampleWith(Func<string, string> change)
         {
             string job = Path.Combine(Installed.NewFolder(), "letter.ps");
-            File.WriteAllText(job, change(File.ReadAllText(Path.Combine(Installed.RepositoryRoot, "003_Renvirel", "samples", "letter.ps"))));
+            File.WriteAllText(job, change(File.ReadAllText(Path.Combine(Installed.RepositoryRoot, "CyvaNia", "samples", "letter.ps"))));
             return job;
         }
 
@@ -130,7 +130,7 @@ namespace Renvirel.Tests
         {
             NewJob();
             string pdf = Path.Combine(Installed.NewFolder(), "letter.pdf");
-            File.Copy(Path.Combine(Installed.RepositoryRoot, "003_Renvirel", "samples", "letter.pdf"), pdf);
+            File.Copy(Path.Combine(Installed.RepositoryRoot, "CyvaNia", "samples", "letter.pdf"), pdf);
 
             BasicLauncher launcher = new BrowseLauncher(true, null);
             launcher.PrepareToLaunch();

@@ -224,7 +224,7 @@ namespace Renvirel.Tests
         {
             // The sample letter without its sender.
             string job = Path.Combine(Installed.NewFolder(), "letter.ps");
-            File.WriteAllLines(job, File.ReadAllLines(Path.Combine(Installed.RepositoryRoot, "003_Renvirel", "samples", "letter.ps")).Where(line => !line.StartsWith("50 7")));
+            File.WriteAllLines(job, File.ReadAllLines(Path.Combine(Installed.RepositoryRoot, "CyvaNia", "samples", "letter.ps")).Where(line => !line.StartsWith("50 7")));
             UserInterfaceForm letter = CyvaNiaJobTests.Print(job);
             string wrongAddress = string.Format(Renvirel.Language.LanguageSettings.GetSimpleTextValueOfGenerallyForm("wrong_address_at_page"), 1);
             Assert.Contains(wrongAddress, CommonObjects.Errors);
