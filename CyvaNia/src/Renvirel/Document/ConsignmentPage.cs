@@ -127,11 +127,11 @@ namespace Renvirel.Document
             if (addressBoxType == AddressBoxType.Return) 
             {
                 float llx = ApplicationSettings.PdfReturnAddressBoxMM_Llx;
-                // Settings give Y from the top of a 297 mm high (A4) page, so 297 minus the value
-                // turns it into a bottom-based coordinate; for example 40 becomes 257.
-                float lly = 297 - ApplicationSettings.PdfReturnAddressBoxMM_Lly;
+                // Settings give Y from the top of a 297 mm high (A4) page, so the A4 height minus
+                // the value turns it into a bottom-based coordinate; for example 40 becomes 257.
+                float lly = Constants.A4_HEIGHT - ApplicationSettings.PdfReturnAddressBoxMM_Lly;
                 float urx = ApplicationSettings.PdfReturnAddressBoxMM_Urx;
-                float ury = 297 - ApplicationSettings.PdfReturnAddressBoxMM_Ury;
+                float ury = Constants.A4_HEIGHT - ApplicationSettings.PdfReturnAddressBoxMM_Ury;
 
                 // The flipped top edge is passed as the lower value and the flipped bottom edge as
                 // the upper one, so that the lower Y stays below the upper Y.
@@ -146,9 +146,9 @@ namespace Renvirel.Document
             else if(addressBoxType == AddressBoxType.Main) 
             {
                 float llx = ApplicationSettings.PdfMainAddressBoxMM_Llx;
-                float lly = 297 - ApplicationSettings.PdfMainAddressBoxMM_Lly;
+                float lly = Constants.A4_HEIGHT - ApplicationSettings.PdfMainAddressBoxMM_Lly;
                 float urx = ApplicationSettings.PdfMainAddressBoxMM_Urx;
-                float ury = 297 - ApplicationSettings.PdfMainAddressBoxMM_Ury;
+                float ury = Constants.A4_HEIGHT - ApplicationSettings.PdfMainAddressBoxMM_Ury;
 
                 SimpleRange r = new SimpleRange(preview, llx, ury, urx, lly);
 

@@ -67,8 +67,8 @@ namespace Renvirel.Document
         {
 			// Millimeters are converted to pixels as if the bitmap were a full A4 page of 210 by
 			// 297 mm. For example, a 2480 pixel wide scan gives about 11.81 pixels per mm.
-			float numModeratorX = baseBmp.Width / 210f;
-			float numModeratorY = baseBmp.Height / 297f;
+			float numModeratorX = (float)baseBmp.Width / Constants.A4_WIDTH;
+			float numModeratorY = (float)baseBmp.Height / Constants.A4_HEIGHT;
 			xBeginPixel = (int)Math.Round(xBeginMiliMeter * numModeratorX);
 			yBeginPixel = (int)Math.Round(yBeginMiliMeter * numModeratorY);
 			xEndPixel = (int)Math.Round(xEndMiliMeter * numModeratorX);

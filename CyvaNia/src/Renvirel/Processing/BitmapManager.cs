@@ -32,8 +32,8 @@ namespace Renvirel.Processing
 			// The source bitmap is left unchanged; the caller owns the returned clone.
 			Bitmap cloneBmp = (Bitmap)bmp.Clone();
 			// Assumes a portrait A4 page 210 mm wide, e.g. at 1240 px wide 1 mm is about 5.9 px.
-			float xRatio = ((float)cloneBmp.Width / 210.0f);
-			float yRatio = ((float)cloneBmp.Height / 297.0f);
+			float xRatio = ((float)cloneBmp.Width / Constants.A4_WIDTH);
+			float yRatio = ((float)cloneBmp.Height / Constants.A4_HEIGHT);
 			int xBeginPixel = (int)Math.Round((double)(xBeginMiliMeter * xRatio));
 			int yBeginPixel = (int)Math.Round((double)(yBeginMiliMeter * yRatio));
 			int xEndPixel = (int)Math.Round((double)(xEndMiliMeter * xRatio));

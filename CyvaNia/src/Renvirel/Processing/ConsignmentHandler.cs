@@ -29,7 +29,7 @@ namespace Renvirel.Processing
         public static void PrepareConsignmentToReRecognize(PdfFile pdf)
         {
             TextDocumentHandler.MakePreviews(pdf);
-            CommonObjects.Previews = TextDocumentHandler.GetPreviews(BitmapManager.Side.Width, 347);
+            CommonObjects.Previews = TextDocumentHandler.GetPreviews(BitmapManager.Side.Width, Constants.PICTURE_WIDTH);
 
             List<OverlayedAddressBox> tempOverlayedBoxes = new List<OverlayedAddressBox>();
             var tempForcedBoxPositions = new List<KeyValuePair<Int32, AddressBoxType>>();

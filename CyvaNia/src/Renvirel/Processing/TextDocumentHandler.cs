@@ -208,29 +208,29 @@ namespace Renvirel.Processing
         public static void AddMainAddressControlSidesToConsignmentPage(ConsignmentPage page, Bitmap lowerSizePreview)
         {
             // Each control strip is a DiffMM-wide band just outside one side of the main address
-            // box. The 297 turns the PDF's bottom-up millimetres into top-down ones for an A4-high
-            // preview. For example, with Ury = 250 the top edge sits 47 mm from the top of the
-            // page.
+            // box. The A4 height turns the PDF's bottom-up millimetres into top-down ones for an
+            // A4-high preview. For example, with Ury = 250 the top edge sits 47 mm from the top
+            // of the page.
             page.AddMainAddressControlSide("left", new ControlRange(lowerSizePreview,
                                                                 ApplicationSettings.PdfMainAddressBoxMM_Llx - ApplicationSettings.DiffMM_X,
-                                                                297 - ApplicationSettings.PdfMainAddressBoxMM_Ury,
+                                                                Constants.A4_HEIGHT - ApplicationSettings.PdfMainAddressBoxMM_Ury,
                                                                 ApplicationSettings.PdfMainAddressBoxMM_Llx,
-                                                                297 - ApplicationSettings.PdfMainAddressBoxMM_Lly, ControlsideType.Left));
+                                                                Constants.A4_HEIGHT - ApplicationSettings.PdfMainAddressBoxMM_Lly, ControlsideType.Left));
             page.AddMainAddressControlSide("top", new ControlRange(lowerSizePreview,
                                                                 ApplicationSettings.PdfMainAddressBoxMM_Llx,
-                                                                297 - ApplicationSettings.PdfMainAddressBoxMM_Ury - ApplicationSettings.DiffMM_Y,
+                                                                Constants.A4_HEIGHT - ApplicationSettings.PdfMainAddressBoxMM_Ury - ApplicationSettings.DiffMM_Y,
                                                                 ApplicationSettings.PdfMainAddressBoxMM_Urx,
-                                                                297 - ApplicationSettings.PdfMainAddressBoxMM_Ury, ControlsideType.Top));
+                                                                Constants.A4_HEIGHT - ApplicationSettings.PdfMainAddressBoxMM_Ury, ControlsideType.Top));
             page.AddMainAddressControlSide("right", new ControlRange(lowerSizePreview,
                                                                 ApplicationSettings.PdfMainAddressBoxMM_Urx,
-                                                                297 - ApplicationSettings.PdfMainAddressBoxMM_Ury,
+                                                                Constants.A4_HEIGHT - ApplicationSettings.PdfMainAddressBoxMM_Ury,
                                                                 ApplicationSettings.PdfMainAddressBoxMM_Urx + ApplicationSettings.DiffMM_X,
-                                                                297 - ApplicationSettings.PdfMainAddressBoxMM_Lly, ControlsideType.Right));
+                                                                Constants.A4_HEIGHT - ApplicationSettings.PdfMainAddressBoxMM_Lly, ControlsideType.Right));
             page.AddMainAddressControlSide("bottom", new ControlRange(lowerSizePreview,
                                                                 ApplicationSettings.PdfMainAddressBoxMM_Llx,
-                                                                297 - ApplicationSettings.PdfMainAddressBoxMM_Lly,
+                                                                Constants.A4_HEIGHT - ApplicationSettings.PdfMainAddressBoxMM_Lly,
                                                                 ApplicationSettings.PdfMainAddressBoxMM_Urx,
-                                                                297 - ApplicationSettings.PdfMainAddressBoxMM_Lly + ApplicationSettings.DiffMM_Y, ControlsideType.Bottom));
+                                                                Constants.A4_HEIGHT - ApplicationSettings.PdfMainAddressBoxMM_Lly + ApplicationSettings.DiffMM_Y, ControlsideType.Bottom));
         }
 
         //akció terület a visszacím nyelhez
@@ -239,31 +239,31 @@ namespace Renvirel.Processing
             // The strips here mirror the main address strips, using the return address box edges.
             page.AddReturnAddressControlSide("left", new ControlRange(lowerSizePreview,
                                                                 ApplicationSettings.PdfReturnAddressBoxMM_Llx - ApplicationSettings.DiffMM_X,
-                                                                297 - ApplicationSettings.PdfReturnAddressBoxMM_Ury,
+                                                                Constants.A4_HEIGHT - ApplicationSettings.PdfReturnAddressBoxMM_Ury,
                                                                 ApplicationSettings.PdfReturnAddressBoxMM_Llx,
-                                                                297 - ApplicationSettings.PdfReturnAddressBoxMM_Lly, ControlsideType.Left));
+                                                                Constants.A4_HEIGHT - ApplicationSettings.PdfReturnAddressBoxMM_Lly, ControlsideType.Left));
             page.AddReturnAddressControlSide("top", new ControlRange(lowerSizePreview,
                                                                 ApplicationSettings.PdfReturnAddressBoxMM_Llx,
-                                                                297 - ApplicationSettings.PdfReturnAddressBoxMM_Ury - ApplicationSettings.DiffMM_Y,
+                                                                Constants.A4_HEIGHT - ApplicationSettings.PdfReturnAddressBoxMM_Ury - ApplicationSettings.DiffMM_Y,
                                                                 ApplicationSettings.PdfReturnAddressBoxMM_Urx,
-                                                                297 - ApplicationSettings.PdfReturnAddressBoxMM_Ury, ControlsideType.Top));
+                                                                Constants.A4_HEIGHT - ApplicationSettings.PdfReturnAddressBoxMM_Ury, ControlsideType.Top));
             page.AddReturnAddressControlSide("right", new ControlRange(lowerSizePreview,
                                                                 ApplicationSettings.PdfReturnAddressBoxMM_Urx,
-                                                                297 - ApplicationSettings.PdfReturnAddressBoxMM_Ury,
+                                                                Constants.A4_HEIGHT - ApplicationSettings.PdfReturnAddressBoxMM_Ury,
                                                                 ApplicationSettings.PdfReturnAddressBoxMM_Urx + ApplicationSettings.DiffMM_X,
-                                                                297 - ApplicationSettings.PdfReturnAddressBoxMM_Lly, ControlsideType.Right));
+                                                                Constants.A4_HEIGHT - ApplicationSettings.PdfReturnAddressBoxMM_Lly, ControlsideType.Right));
             page.AddReturnAddressControlSide("bottom", new ControlRange(lowerSizePreview,
                                                                 ApplicationSettings.PdfReturnAddressBoxMM_Llx,
-                                                                297 - ApplicationSettings.PdfReturnAddressBoxMM_Lly,
+                                                                Constants.A4_HEIGHT - ApplicationSettings.PdfReturnAddressBoxMM_Lly,
                                                                 ApplicationSettings.PdfReturnAddressBoxMM_Urx,
-                                                                297 - ApplicationSettings.PdfReturnAddressBoxMM_Lly + ApplicationSettings.DiffMM_Y, ControlsideType.Bottom));
+                                                                Constants.A4_HEIGHT - ApplicationSettings.PdfReturnAddressBoxMM_Lly + ApplicationSettings.DiffMM_Y, ControlsideType.Bottom));
         }
 
         public static Bitmap GetLowerSizePreview(Bitmap fullSizePreview)
         {
             // The preview is copied before resizing, so the caller's full-size bitmap is left
             // unchanged.
-            return BitmapManager.ReSize(new Bitmap(fullSizePreview), 347, 490);
+            return BitmapManager.ReSize(new Bitmap(fullSizePreview), Constants.PICTURE_WIDTH, Constants.PICTURE_HEIGHT);
         }
 
         private static ConsignmentPage GetDefinedDocumentPageOfPdf(PdfFile pdf, PdfReader pdfReader, int pageNumber, Bitmap lowerSizePreview)

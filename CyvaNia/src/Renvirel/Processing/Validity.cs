@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using System.Windows.Forms;
+using Renvirel.Document;
 using Renvirel.ExceptionManager;
 using Renvirel.Language;
 using Renvirel.Settings;
@@ -141,15 +142,13 @@ namespace Renvirel.Processing
 
         static void DeterminePageCountGreaterThan80()
         {
-            Int32 maximumPageOfEnvelope = 10;
-
             CommonObjects.IsPageCountGreaterThan80 = false;
 
             foreach (var consignment in CommonObjects.Consignments)
             {
-                if (consignment.PageCount > maximumPageOfEnvelope)
+                if (consignment.PageCount > ConsignmentRuleVerifier.MAX_PAGE_COUNT_IN_C5_6)
                 {
-                    if (consignment.PageCount <= 80)
+                    if (consignment.PageCount <= ConsignmentRuleVerifier.MAX_PAGE_COUNT_IN_C4)
                         continue;
 
                     CommonObjects.IsPageCountGreaterThan80 = true;
