@@ -34,10 +34,10 @@ namespace Renvirel.Processing
 			// Assumes a portrait A4 page 210 mm wide, e.g. at 1240 px wide 1 mm is about 5.9 px.
 			float xRatio = ((float)cloneBmp.Width / Constants.A4_WIDTH);
 			float yRatio = ((float)cloneBmp.Height / Constants.A4_HEIGHT);
-			int xBeginPixel = (int)Math.Round((double)(xBeginMiliMeter * xRatio));
-			int yBeginPixel = (int)Math.Round((double)(yBeginMiliMeter * yRatio));
-			int xEndPixel = (int)Math.Round((double)(xEndMiliMeter * xRatio));
-			int yEndPixel = (int)Math.Round((double)(yEndMiliMeter * yRatio));
+			int xBeginPixel = (int)Math.Round(xBeginMiliMeter * xRatio);
+			int yBeginPixel = (int)Math.Round(yBeginMiliMeter * yRatio);
+			int xEndPixel = (int)Math.Round(xEndMiliMeter * xRatio);
+			int yEndPixel = (int)Math.Round(yEndMiliMeter * yRatio);
 			// The begin coordinates must be at least 1, since the drawing also writes one pixel
 			// before them.
 			DrawBorderPixelToPixel(cloneBmp, drawColor, xBeginPixel, yBeginPixel, xEndPixel, yEndPixel);
@@ -121,14 +121,14 @@ namespace Renvirel.Processing
 			if (side == Side.Width)
 			{
 				// For example 1000x1414 resized to width 500 becomes 500x707.
-				double ratio = (double)sourceBmp.Height / (double)sourceBmp.Width;
+				double ratio = (double)sourceBmp.Height / sourceBmp.Width;
 				newX = sizeOfSide;
 				// Convert.ToInt32 rounds to even on .5 values.
 				newY = Convert.ToInt32(sizeOfSide * ratio);
 			}
 			else
 			{
-				double ratio = (double)sourceBmp.Width / (double)sourceBmp.Height;
+				double ratio = (double)sourceBmp.Width / sourceBmp.Height;
 				newY = sizeOfSide;
 				newX = Convert.ToInt32(sizeOfSide * ratio);
 			}
