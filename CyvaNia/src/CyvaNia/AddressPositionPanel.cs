@@ -99,7 +99,6 @@ namespace CyvaNia
         public AddressPositionPanel()
         {
             BorderStyle = BorderStyle.None;
-            var panel = this;
             BackColor = Color.White;
 
             // One tooltip component is shared by all three buttons, so the icon set last applies
@@ -113,7 +112,7 @@ namespace CyvaNia
             forcedButton.BackgroundImage = BitmapManager.ReSize(Resources.ok_icon, 22, 22);
             // At construction the panel has no final size yet; the real positions are set in
             // EndInit and on each resize.
-            forcedButton.Location = new Point(panel.Location.X + panel.Width - forcedButton.Width, 0);
+            forcedButton.Location = new Point(Location.X + Width - forcedButton.Width, 0);
             forcedButton.Cursor = Cursors.Hand;
             SetToolTip(forcedButton, GetMultilanguageTextOrDefaultText("accept_current_address_position"), ToolTipIcon.Info); 
 
@@ -121,7 +120,7 @@ namespace CyvaNia
             overwriteButton.FlatAppearance.BorderColor = Color.White;
             overwriteButton.FlatAppearance.MouseOverBackColor = Color.LightGreen;
             overwriteButton.BackgroundImage = BitmapManager.ReSize(Resources.anchor, 22, 22);
-            overwriteButton.Location = new Point(panel.Location.X + panel.Width - forcedButton.Width, forcedButton.Height + 2);
+            overwriteButton.Location = new Point(Location.X + Width - forcedButton.Width, forcedButton.Height + 2);
             overwriteButton.Cursor = Cursors.Hand;
             SetToolTip(overwriteButton, GetMultilanguageTextOrDefaultText("sign_edited_address_to_overwrite"), ToolTipIcon.Info); 
 
@@ -129,7 +128,7 @@ namespace CyvaNia
             cancelButton.FlatAppearance.BorderColor = Color.White;
             cancelButton.FlatAppearance.MouseOverBackColor = Color.LightGray;
             cancelButton.BackgroundImage = BitmapManager.ReSize(Resources.cancel, BUTTON_WIDTH, BUTTON_HEIGHT);
-            cancelButton.Location = new Point(panel.Location.X + panel.Width - forcedButton.Width, 52);
+            cancelButton.Location = new Point(Location.X + Width - forcedButton.Width, 52);
             cancelButton.Cursor = Cursors.Hand;
             SetToolTip(cancelButton, GetMultilanguageTextOrDefaultText("revert_original_address"), ToolTipIcon.Info);
         }

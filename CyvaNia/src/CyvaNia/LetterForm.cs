@@ -300,7 +300,7 @@ namespace CyvaNia
                         // The lines are joined with newlines, for example ["A", "B"] gives "A\nB".
                         // Aggregate needs at least one line, which AddMainAddress has already
                         // required.
-                        mainPosition.AddressBox.TopMostContent = (from l in mainAddressLines select l).Aggregate((a, b) => a + "\n" + b);
+                        mainPosition.AddressBox.TopMostContent = mainAddressLines.Aggregate((a, b) => a + "\n" + b);
                     }
                 }
 
@@ -334,7 +334,7 @@ namespace CyvaNia
                             throw ex;
                         }
                         returnPosition.AddressBox.IsOverLayed = true;
-                        returnPosition.AddressBox.TopMostContent = (from l in returnAddressLines select l).Aggregate((a, b) => a + "\n" + b);
+                        returnPosition.AddressBox.TopMostContent = returnAddressLines.Aggregate((a, b) => a + "\n" + b);
                     }
                 }
                 // The rebuild runs once, after both boxes are handled, so the consignments reflect

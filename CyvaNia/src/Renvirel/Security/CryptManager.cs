@@ -48,8 +48,7 @@ namespace Renvirel.Security
 						byte[] hash = sha1.ComputeHash(bufStream);
 						// Gives 40 lowercase hex characters without separators, e.g. "A1-B2"
 						// becomes "a1b2".
-						string stringHash = BitConverter.ToString(hash).ToLower().Replace("-", "");
-						return stringHash;
+						return BitConverter.ToString(hash).ToLower().Replace("-", "");
 					}
 				}
 			}

@@ -13,9 +13,7 @@ namespace Renvirel.TmpDirCleaning {
         /// rather than throwing.
         /// </summary>
         public DateTime GetTmpDirectoryCreationTime(string tmpDirName) {
-            var dirInfo = new DirectoryInfo(tmpDirName);
-            DateTime dirCreationTime = dirInfo.CreationTime;
-            return dirCreationTime;
+            return new DirectoryInfo(tmpDirName).CreationTime;
         }
 
         /// <summary>

@@ -58,8 +58,7 @@ namespace Renvirel.Utils
 
 			// Every argument set starts with the rendering thread count taken from the CPU usage
 			// rules.
-			int processorCount = CpuUsageRules.GsOptimalNumberOfRenderingThreads;
-			this.argumentSwitchs.Add("-dNumRenderingThreads=" + processorCount);
+			this.argumentSwitchs.Add("-dNumRenderingThreads=" + CpuUsageRules.GsOptimalNumberOfRenderingThreads);
 	
 		}
 
