@@ -110,10 +110,9 @@ namespace CyvaNia
                 if (String.IsNullOrEmpty(value)) {
                     break;
                 }
-                // Here enVal holds the variable name and enVar holds its value.
-                string enVal = value.Substring(0, value.IndexOf("="));
-                string enVar = value.Substring(value.IndexOf("=") + 1, (value.Length - 1) - value.IndexOf("="));
-                Environment.SetEnvironmentVariable(enVal, enVar);
+                string variableName = value.Substring(0, value.IndexOf("="));
+                string variableValue = value.Substring(value.IndexOf("=") + 1, (value.Length - 1) - value.IndexOf("="));
+                Environment.SetEnvironmentVariable(variableName, variableValue);
             }
 
             Program.CloseHandle(hProcess);

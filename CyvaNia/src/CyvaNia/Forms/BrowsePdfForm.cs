@@ -224,10 +224,9 @@ namespace CyvaNia.Forms
         }
 
         /// <summary>
-        /// This returns true when no password is stored, despite its name. The copy worker relies
-        /// on that meaning.
+        /// True while no password of the PDF has been given.
         /// </summary>
-        private bool IsPdfPasswordProtected()
+        private bool IsGivenPdfPasswordEmpty()
         {
             return string.IsNullOrEmpty(givenPdfPassword);
         }
@@ -349,7 +348,7 @@ namespace CyvaNia.Forms
         {
             // With a password the file is rewritten without protection. Otherwise it is copied
             // byte for byte.
-            if (!IsPdfPasswordProtected())
+            if (!IsGivenPdfPasswordEmpty())
             {
                 CopyPdfToTempInputDirWithoutPasswordProtection(selectedFileName, givenPdfPassword);
             }

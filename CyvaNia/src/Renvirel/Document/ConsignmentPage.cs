@@ -570,8 +570,8 @@ namespace Renvirel.Document
 		/// </summary>
 		public void RecognizeDocumentPage()
 		{
-			string simpleText1 = LanguageSettings.GetSimpleTextValueOfGenerallyForm("overlayed");
-			string simpleText2 = LanguageSettings.GetSimpleTextValueOfGenerallyForm("forced");
+			string overlayedDescription = LanguageSettings.GetSimpleTextValueOfGenerallyForm("overlayed");
+			string forcedDescription = LanguageSettings.GetSimpleTextValueOfGenerallyForm("forced");
 
 			if (!mainAddressBox.IsOverLayed && !mainAddressBox.IsForced)
 			{
@@ -579,11 +579,11 @@ namespace Renvirel.Document
 			}
 			else if (mainAddressBox.IsOverLayed)
 			{
-				mainAddressBox.Data = new AddressData(DirectedZone.Native, simpleText1, true);
+				mainAddressBox.Data = new AddressData(DirectedZone.Native, overlayedDescription, true);
 			}
             else if (mainAddressBox.IsForced)
             {
-                mainAddressBox.Data = new AddressData(DirectedZone.Native, simpleText2, true);
+                mainAddressBox.Data = new AddressData(DirectedZone.Native, forcedDescription, true);
             }
 
 			if (!returnAddressBox.IsOverLayed && !returnAddressBox.IsForced)
@@ -592,11 +592,11 @@ namespace Renvirel.Document
 			}
 			else if (returnAddressBox.IsOverLayed)
 			{
-				returnAddressBox.Data = new AddressData(DirectedZone.Native, simpleText1, true);
+				returnAddressBox.Data = new AddressData(DirectedZone.Native, overlayedDescription, true);
 			}
             else if (returnAddressBox.IsForced)
             {
-                returnAddressBox.Data = new AddressData(DirectedZone.Native, simpleText2, true);
+                returnAddressBox.Data = new AddressData(DirectedZone.Native, forcedDescription, true);
             }
 		}
 

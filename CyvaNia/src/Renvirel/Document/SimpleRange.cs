@@ -67,12 +67,12 @@ namespace Renvirel.Document
         {
 			// Millimeters are converted to pixels as if the bitmap were a full A4 page of 210 by
 			// 297 mm. For example, a 2480 pixel wide scan gives about 11.81 pixels per mm.
-			float numModeratorX = (float)baseBmp.Width / Constants.A4_WIDTH;
-			float numModeratorY = (float)baseBmp.Height / Constants.A4_HEIGHT;
-			xBeginPixel = (int)Math.Round(xBeginMiliMeter * numModeratorX);
-			yBeginPixel = (int)Math.Round(yBeginMiliMeter * numModeratorY);
-			xEndPixel = (int)Math.Round(xEndMiliMeter * numModeratorX);
-			yEndPixel = (int)Math.Round(yEndMiliMeter * numModeratorY);
+			float pixelPerMiliMeterX = (float)baseBmp.Width / Constants.A4_WIDTH;
+			float pixelPerMiliMeterY = (float)baseBmp.Height / Constants.A4_HEIGHT;
+			xBeginPixel = (int)Math.Round(xBeginMiliMeter * pixelPerMiliMeterX);
+			yBeginPixel = (int)Math.Round(yBeginMiliMeter * pixelPerMiliMeterY);
+			xEndPixel = (int)Math.Round(xEndMiliMeter * pixelPerMiliMeterX);
+			yEndPixel = (int)Math.Round(yEndMiliMeter * pixelPerMiliMeterY);
 			// After cropping, pixel coordinates are read relative to the cropped bitmap, so scans
 			// index it from 0 up to Width and Height.
 			bmp = BitmapManager.CropRangeFromBitmap(baseBmp, xBeginPixel, xEndPixel, yBeginPixel, yEndPixel);

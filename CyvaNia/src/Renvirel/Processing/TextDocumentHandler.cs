@@ -384,7 +384,7 @@ namespace Renvirel.Processing
         {
             String[] paths = Directory.GetFiles(LocalStructure.GetPathToCurrent_TempPreviewsDirectory());
 
-            SortedList<int, string> sortedFilePathList1 = new SortedList<int,string>();
+            SortedList<int, string> sortedFilePathList = new SortedList<int,string>();
             foreach (String file in paths)
             {
                 String[] fileParts = file.Split('\\', '/');
@@ -392,10 +392,10 @@ namespace Renvirel.Processing
                 // Every file in the previews folder must be named as an integer plus an extension.
                 // Any other file makes Convert.ToInt32 throw, and a repeated number makes Add
                 // throw.
-                sortedFilePathList1.Add(Convert.ToInt32(fileParts[0]), file);
+                sortedFilePathList.Add(Convert.ToInt32(fileParts[0]), file);
             }
 
-            return sortedFilePathList1;
+            return sortedFilePathList;
         }
 
         public static List<Bitmap> GetPreviews(BitmapManager.Side side, int sizeOfSide)
